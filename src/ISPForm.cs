@@ -1631,7 +1631,7 @@ namespace ISP
                     }
                 }
             }
-            XmlNode node1 = node.ChildNodes[5];
+            XmlNode node1 = node.ChildNodes[4];
             if(node1 != null)
             {
                 XmlAttribute att = node1.Attributes[0];

@@ -1,0 +1,167 @@
+// Test helpers: the program's main window started in a working folder of its own, message boxes
+// answered and recorded, and the device stand-in behind a pseudo-terminal of the test's own.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ISP.Tests
+{
+    static class Ui
+    {
+        public static readonly string Output = AppDomain.CurrentDomain.BaseDirectory;
+
+        /// <summary>
+        /// Starts the main window as Program does, in a new working folder with ProgramFile.config.
+        /// </summary>
+        public static MainForm Start()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "isp-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.Copy(Path.Combine(Output, "ProgramFile.config"), Path.Combine(folder, "ProgramFile.config"));
+            Environment.CurrentDirectory = folder;
+            Boxes.Clear();
+            MainForm form = new MainForm();
+            form.Show();
+            Pump(100);
+            return form;
+        }
+
+        public static DataGridView Grid()
+        {
+            return (DataGridView)MainForm.cfgForm.Controls.Find("dgvXDevInfo", true)[0];
+        }
+
+        /// <summary>
+        /// The grid row and product whose port is the device's.
+        /// </summary>
+        public static int Row(Device device, out ISPForm product)
+        {
+            DataGridViewRow row = Grid().Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["comIndex"].Value == device.Port);
+            product = MainForm.iSPForms["产品:" + row.Cells["index"].Value];
+            return row.Index;
+        }
+
+        public static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        public static void Pump(int milliseconds)
+        {
+            DateTime until = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < until)
+            {
+                Application.DoEvents();
+                Thread.Sleep(5);
+            }
+        }
+
+        public static void WaitFor(Func<bool> done, int seconds = 60)
+        {
+            DateTime until = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < until)
+            {
+                Pump(20);
+            }
+            Assert.True(done(), "timed out");
+        }
+    }
+
+    /// <summary>
+    /// Answers every message box, OK boxes with OK and Yes/No boxes with Answer, and keeps their
+    /// texts in Messages.
+    /// </summary>
+    static class Boxes
+    {
+        public static DialogResult Answer = DialogResult.Yes;
+        public static readonly List<string> Messages = new List<string>();
+        static readonly HashSet<Form> seen = new HashSet<Form>();
+
+        static Boxes()
+        {
+            new Thread(Watch) { IsBackground = true }.Start();
+        }
+
+        public static void Clear()
+        {
+            lock (Messages) Messages.Clear();
+            Answer = DialogResult.Yes;
+        }
+
+        public static bool Shown(string message)
+        {
+            lock (Messages) return Messages.Contains(message);
+        }
+
+        static void Watch()
+        {
+            Type type = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic);
+            FieldInfo text = type.GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo buttons = type.GetField("msgbox_buttons", BindingFlags.NonPublic | BindingFlags.Instance);
+            while (true)
+            {
+                Thread.Sleep(50);
+                try
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                    {
+                        if (form.GetType() != type || !form.IsHandleCreated || !form.Visible || !seen.Add(form)) continue;
+                        lock (Messages) Messages.Add((string)text.GetValue(form));
+                        DialogResult result = (MessageBoxButtons)buttons.GetValue(form) == MessageBoxButtons.YesNo ? Answer : DialogResult.OK;
+                        form.BeginInvoke(new Action(() => form.DialogResult = result));
+                    }
+                }
+                catch (InvalidOperationException)
+                {
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// The bootloader stand-in behind a pseudo-terminal linked at /dev/ttyUSB + number. Its flash
+    /// and option bytes are read back from its dump once it is stopped.
+    /// </summary>
+    class Device : IDisposable
+    {
+        public readonly string Port;
+        readonly string dump = Path.GetTempFileName();
+        readonly Process socat;
+
+        public Device(int number, string arguments = "")
+        {
+            Port = "/dev/ttyUSB" + number;
+            File.Delete(dump);
+            socat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + Port + " \"EXEC:mono " +
+                Path.Combine(Ui.Output, "Bootloader.exe") + " " + (arguments + " --dump " + dump).Trim() + "\"") { UseShellExecute = false });
+            Ui.WaitFor(() => File.Exists(Port), 10);
+        }
+
+        /// <summary>
+        /// Stops the stand-in and returns its flash followed by its 16 option bytes.
+        /// </summary>
+        public byte[] Memory()
+        {
+            Dispose();
+            Ui.WaitFor(() => File.Exists(dump), 10);
+            return File.ReadAllBytes(dump);
+        }
+
+        public void Dispose()
+        {
+            if (!socat.HasExited)
+            {
+                Process.Start("kill", socat.Id.ToString()).WaitForExit();
+                socat.WaitForExit();
+            }
+        }
+    }
+}
