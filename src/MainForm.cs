@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO.Ports;
+using System.Linq;
 using System.Resources;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
@@ -34,6 +35,13 @@ namespace ISP
         private Panel devicePanel = new Panel();
         private Panel resultPanel = new Panel();
         private TabControl productTabs = new TabControl();
+        private MenuStrip menuStrip = new MenuStrip();
+        private ToolStripMenuItem 文件ToolStripMenuItem = new ToolStripMenuItem { Name = "文件ToolStripMenuItem" };
+        private ToolStripMenuItem 导入程序设置文件ToolStripMenuItem = new ToolStripMenuItem { Name = "导入程序设置文件ToolStripMenuItem" };
+        private ToolStripMenuItem 保存程序设计文件ToolStripMenuItem = new ToolStripMenuItem { Name = "保存程序设计文件ToolStripMenuItem" };
+        private ToolStripMenuItem tsmiLanguage = new ToolStripMenuItem { Name = "tsmiLanguage" };
+        private ToolStripMenuItem tsmiChineseSelect = new ToolStripMenuItem { Name = "tsmiChineseSelect" };
+        private ToolStripMenuItem tsmiEnglishSelect = new ToolStripMenuItem("English");
 
         public MainForm()
         {
@@ -47,8 +55,18 @@ namespace ISP
             Controls.Add(productTabs);
             Controls.Add(devicePanel);
             Controls.Add(resultPanel);
+            文件ToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { 导入程序设置文件ToolStripMenuItem, 保存程序设计文件ToolStripMenuItem });
+            tsmiLanguage.DropDownItems.AddRange(new ToolStripItem[] { tsmiChineseSelect, tsmiEnglishSelect });
+            menuStrip.Items.AddRange(new ToolStripItem[] { 文件ToolStripMenuItem, tsmiLanguage });
+            Controls.Add(menuStrip);
+            MainMenuStrip = menuStrip;
+            导入程序设置文件ToolStripMenuItem.Click += 导入程序设置文件ToolStripMenuItem_Click;
+            保存程序设计文件ToolStripMenuItem.Click += 保存程序设计文件ToolStripMenuItem_Click;
+            tsmiChineseSelect.Click += (sender, e) => ChangeLanguage(1);
+            tsmiEnglishSelect.Click += (sender, e) => ChangeLanguage(0);
             rmLanguage = GetLanguage(languageSelect);
             Load += MainForm_Load;
+            FormClosing += MainForm_FormClosing;
         }
 
         private ResourceManager GetLanguage(int language)
@@ -79,6 +97,95 @@ namespace ISP
                 ShowIn(form, page);
                 cfgForm.DGVAddRows(n);
             }
+            // ISPForm_Load may have read another language from Config.config.
+            ChangeLanguage(languageSelect);
+        }
+
+        /// <summary>
+        /// 切换语言：设备信息、每个产品（含其 rm）、结果记录及菜单
+        /// </summary>
+        public void ChangeLanguage(int language)
+        {
+            languageSelect = language;
+            rmLanguage = GetLanguage(language);
+            cfgForm.changeText(rmLanguage);
+            // Mono repaints changed column headers only when asked.
+            cfgForm.Refresh();
+            foreach (KeyValuePair<string, ISPForm> product in iSPForms)
+            {
+                product.Value.rm = rmLanguage;
+                product.Value.changeText(int.Parse(product.Key.Substring("产品:".Length)), languageSelect, rmLanguage);
+            }
+            resultForm.changeText(rmLanguage);
+            foreach (ToolStripMenuItem item in new[] { 文件ToolStripMenuItem, 导入程序设置文件ToolStripMenuItem, 保存程序设计文件ToolStripMenuItem, tsmiLanguage, tsmiChineseSelect })
+            {
+                item.Text = rmLanguage.GetString(item.Name);
+            }
+        }
+
+        /// <summary>
+        /// The product whose tab is selected.
+        /// </summary>
+        private ISPForm SelectedProduct()
+        {
+            return (ISPForm)productTabs.SelectedTab.Controls[0];
+        }
+
+        private void 导入程序设置文件ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog { Filter = "config文件(*.config)|*.config" })
+            {
+                if (dialog.ShowDialog() == DialogResult.OK)
+                {
+                    ImportConfigFile(dialog.FileName);
+                }
+            }
+        }
+
+        public void ImportConfigFile(string fileName)
+        {
+            SelectedProduct().ReadConfigFile(fileName);
+            SelectedProduct().ShowInfo(rmLanguage.GetString("ConfgFileImportSuccess"));
+        }
+
+        private void 保存程序设计文件ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            using (SaveFileDialog dialog = new SaveFileDialog { Filter = "config文件(*.config)|*.config" })
+            {
+                if (dialog.ShowDialog() == DialogResult.OK)
+                {
+                    SaveConfigFile(dialog.FileName);
+                }
+            }
+        }
+
+        public void SaveConfigFile(string fileName)
+        {
+            SelectedProduct().SaveConfigFile(fileName);
+            SelectedProduct().ShowInfo(rmLanguage.GetString("ConfgFileSaveSuccess"));
+        }
+
+        /// <summary>
+        /// Refused while a run is active; otherwise every product is closed, and a product that
+        /// refuses keeps the window open.
+        /// </summary>
+        private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (stopWindowsNum > 0)
+            {
+                MessageBox.Show(rmLanguage.GetString("FormClosingTip"), Text, MessageBoxButtons.OK);
+                e.Cancel = true;
+                return;
+            }
+            foreach (ISPForm product in iSPForms.Values.ToList())
+            {
+                product.Close();
+                if (!product.IsDisposed)
+                {
+                    e.Cancel = true;
+                    return;
+                }
+            }
         }
 
         private void ShowIn(DockContent content, Control host)
@@ -87,7 +194,25 @@ namespace ISP
             content.FormBorderStyle = FormBorderStyle.None;
             content.Dock = DockStyle.Fill;
             host.Controls.Add(content);
+            CheckBoxesToFront(content);
             content.Show();
+        }
+
+        /// <summary>
+        /// Where the designers' font is missing, font scaling can move a panel over the check box
+        /// in its group's title (the write file box under Mono); check boxes are never meant to be
+        /// covered.
+        /// </summary>
+        private static void CheckBoxesToFront(Control parent)
+        {
+            foreach (Control control in parent.Controls.Cast<Control>().ToArray())
+            {
+                if (control is CheckBox)
+                {
+                    control.BringToFront();
+                }
+                CheckBoxesToFront(control);
+            }
         }
     }
 }
