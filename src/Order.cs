@@ -63,9 +63,8 @@ namespace ISP
             byte b = 0;
             if (portCom.ReadData(ref b))
             {
-                // Both 0x79 and 0x1F count as success here, so a caller cannot tell an ACK from a
-                // NACK by this result alone.
-                if (b == 0x79 || b == 0x1f)
+                // Only an ACK (0x79) is success; a NACK (0x1F) fails the try.
+                if (b == 0x79)
                     flag = true;
             }
             return flag;

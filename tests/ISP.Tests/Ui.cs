@@ -136,12 +136,15 @@ namespace ISP.Tests
         readonly string dump = Path.GetTempFileName();
         readonly Process socat;
 
-        public Device(int number, string arguments = "")
+        /// <summary>
+        /// The stand-in with the given chip arguments, or the given program instead of it.
+        /// </summary>
+        public Device(int number, string arguments = "", string program = null)
         {
             Port = "/dev/ttyUSB" + number;
             File.Delete(dump);
-            socat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + Port + " \"EXEC:mono " +
-                Path.Combine(Ui.Output, "Bootloader.exe") + " " + (arguments + " --dump " + dump).Trim() + "\"") { UseShellExecute = false });
+            program = program ?? "mono " + Path.Combine(Ui.Output, "Bootloader.exe") + " " + (arguments + " --dump " + dump).Trim();
+            socat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + Port + " \"EXEC:" + program + "\"") { UseShellExecute = false });
             Ui.WaitFor(() => File.Exists(Port), 10);
         }
 
@@ -157,10 +160,13 @@ namespace ISP.Tests
 
         public void Dispose()
         {
+            // Killed outright, socat passes no signal on: the stand-in reads the end of its input
+            // and dumps its memory. The link is left behind, so it goes here.
             if (!socat.HasExited)
             {
-                Process.Start("kill", socat.Id.ToString()).WaitForExit();
+                socat.Kill();
                 socat.WaitForExit();
+                File.Delete(Port);
             }
         }
     }
