@@ -94,9 +94,12 @@ namespace ISP
                 TabPage page = new TabPage(form.Text);
                 form.TextChanged += (s, args) => page.Text = form.Text;
                 productTabs.TabPages.Add(page);
+                // A form loads (ISPForm_Load reads the step list) only once its tab is shown.
+                productTabs.SelectedTab = page;
                 ShowIn(form, page);
                 cfgForm.DGVAddRows(n);
             }
+            productTabs.SelectedIndex = 0;
             // ISPForm_Load may have read another language from Config.config.
             ChangeLanguage(languageSelect);
         }

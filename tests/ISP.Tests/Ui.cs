@@ -49,6 +49,40 @@ namespace ISP.Tests
             return row.Index;
         }
 
+        /// <summary>
+        /// Connects the device's row as its Connect button does.
+        /// </summary>
+        public static ISPForm Connect(Device device)
+        {
+            MainForm.cfgForm.ConnectProduct(Row(device, out ISPForm product));
+            return product;
+        }
+
+        /// <summary>
+        /// Presses the product's Run and waits until the run has ended.
+        /// </summary>
+        public static void Run(ISPForm product)
+        {
+            product.RunButton_Click(Find<Button>(product, "RunButton"), EventArgs.Empty);
+            WaitFor(() => !Find<Button>(product, "StopButton").Enabled);
+            Pump(50);
+        }
+
+        /// <summary>
+        /// The result log's lines as "step result".
+        /// </summary>
+        public static string[] Log()
+        {
+            ListView log = (ListView)MainForm.resultForm.Controls[0];
+            return log.Items.Cast<ListViewItem>().Select(item => item.Text.Substring(item.Text.LastIndexOf("  ") + 2) + " " + item.SubItems[1].Text).ToArray();
+        }
+
+        public static void Check(Control form, string name, bool value = true)
+        {
+            Control control = form.Controls.Find(name, true)[0];
+            if (control is CheckBox box) box.Checked = value; else ((RadioButton)control).Checked = value;
+        }
+
         public static T Find<T>(Control form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true)[0];
@@ -133,6 +167,10 @@ namespace ISP.Tests
     class Device : IDisposable
     {
         public readonly string Port;
+        /// <summary>
+        /// What the stand-in said on stderr.
+        /// </summary>
+        public readonly System.Text.StringBuilder Said = new System.Text.StringBuilder();
         readonly string dump = Path.GetTempFileName();
         readonly Process socat;
 
@@ -144,7 +182,9 @@ namespace ISP.Tests
             Port = "/dev/ttyUSB" + number;
             File.Delete(dump);
             program = program ?? "mono " + Path.Combine(Ui.Output, "Bootloader.exe") + " " + (arguments + " --dump " + dump).Trim();
-            socat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + Port + " \"EXEC:" + program + "\"") { UseShellExecute = false });
+            socat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + Port + " \"EXEC:" + program + "\"") { UseShellExecute = false, RedirectStandardError = true });
+            socat.ErrorDataReceived += (sender, e) => { lock (Said) Said.AppendLine(e.Data); };
+            socat.BeginErrorReadLine();
             Ui.WaitFor(() => File.Exists(Port), 10);
         }
 
@@ -165,7 +205,7 @@ namespace ISP.Tests
             if (!socat.HasExited)
             {
                 socat.Kill();
-                socat.WaitForExit();
+                socat.WaitForExit(5000);
                 File.Delete(Port);
             }
         }
