@@ -46,7 +46,7 @@ namespace ISP
         public MainForm()
         {
             Text = "Mirofen-ISP";
-            ClientSize = new System.Drawing.Size(720, 760);
+            ClientSize = new System.Drawing.Size(900, 860);
             productTabs.Dock = DockStyle.Fill;
             devicePanel.Dock = DockStyle.Top;
             devicePanel.Height = 130;
@@ -194,6 +194,8 @@ namespace ISP
         private void ShowIn(DockContent content, Control host)
         {
             content.TopLevel = false;
+            // A form's maximum size is for its own window; here it fills its container.
+            content.MaximumSize = System.Drawing.Size.Empty;
             content.FormBorderStyle = FormBorderStyle.None;
             content.Dock = DockStyle.Fill;
             host.Controls.Add(content);
