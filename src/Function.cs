@@ -1036,8 +1036,7 @@ namespace ISP
             byte[] protectWord = GetWRPValue();
             if (mainForm.PID == "0413")
             {
-                // This loop always returns during its first pass, so only protectWord[0] is
-                // tested.
+                // Either byte marks the sectors protected, as in IsWriteProtect.
                 for (int j = 0; j < 2; j++)
                 {
                     if (j == 0 && (protectWord[0] ^ 0x00) == 0)
@@ -1048,8 +1047,8 @@ namespace ISP
                     {
                         return true;
                     }
-                    return false;
                 }
+                return false;
             }
             // Above 128 KB, each protection bit covers two pages. Pages 62 and up share the top
             // bit of protectWord[3].
@@ -1157,13 +1156,12 @@ namespace ISP
                 endPage = 0;
                 for (int j = 0; j < 12; j++)
                 {
-                    // Finds the first sector whose start address is at or above the image start.
-                    // startPage is then derived from that sector's size in KB, and pageCap is left
-                    // holding that size in KB, not bytes.
-                    if (tempAddressValue <= Convert.ToInt32(flash_Address[j], 16))
+                    // Finds the sector that holds the image start, the first one that ends above
+                    // it. pageCap is left holding that sector's size in KB, not bytes.
+                    if (tempAddressValue < Convert.ToInt32(flash_Address[j], 16) + Convert.ToInt32(flash_pageCap[j]) * 1024)
                     {
                         pageCap = Convert.ToInt32(flash_pageCap[j]);
-                        startPage = (byte)((tempAddressValue - flashStartAdd) / pageCap);
+                        startPage = (byte)j;
                         sectorIndex = j;
                         break;
                     }

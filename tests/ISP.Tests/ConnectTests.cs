@@ -54,7 +54,7 @@ namespace ISP.Tests
             using (MainForm main = Ui.Start())
             {
                 DataGridViewRow row = Connect(device, out ISPForm product);
-                Assert.True(Boxes.Shown("芯片处于读保护状态，是否解除读保护？解除后Flash将被全部擦除"));
+                Boxes.Expect("芯片处于读保护状态，是否解除读保护？解除后Flash将被全部擦除");
                 Assert.Equal("断开", row.Cells["productSelect"].Value);
                 Assert.Equal("0410", row.Cells["chipPID"].Value);
                 Assert.Equal(0xA5, device.Memory()[128 * 1024]);
@@ -70,7 +70,7 @@ namespace ISP.Tests
                 Boxes.Answer = DialogResult.No;
                 DataGridViewRow row = Connect(device, out ISPForm product);
                 Assert.Equal("连接", row.Cells["productSelect"].Value);
-                Assert.True(Boxes.Shown("读取Flash容量失败"));
+                Boxes.Expect("读取Flash容量失败");
                 Assert.Equal(0x00, device.Memory()[128 * 1024]);
             }
         }
@@ -116,11 +116,11 @@ namespace ISP.Tests
                 int row = Ui.Row(device, out ISPForm product);
                 Ui.Grid().Rows[row].Cells["timeout"].Value = 1;
                 MainForm.cfgForm.ConnectProduct(row);
-                Assert.True(Boxes.Shown("连接失败，请检查端口及设备"));
+                Boxes.Expect("连接失败，请检查端口及设备");
                 Assert.False(product.portOper.serialPort.IsOpen);
                 Ui.Grid().Rows[row].Cells["comIndex"].Value = null;
                 MainForm.cfgForm.ConnectProduct(row);
-                Assert.True(Boxes.Shown("端口号和波特率不能为空"));
+                Boxes.Expect("端口号和波特率不能为空");
                 Assert.Equal("连接", Ui.Grid().Rows[row].Cells["productSelect"].Value);
             }
         }

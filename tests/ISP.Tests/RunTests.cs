@@ -14,32 +14,7 @@ namespace ISP.Tests
     {
         const int Flash = 128 * 1024;
 
-        static string Image(byte[] data, string extension)
-        {
-            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + extension);
-            File.WriteAllBytes(path, data);
-            return path;
-        }
-
-        static byte[] Zeros(int size)
-        {
-            return new byte[size];
-        }
-
-        static byte[] Random(int size, int seed = 1)
-        {
-            byte[] data = new byte[size];
-            new Random(seed).NextBytes(data);
-            return data;
-        }
-
-        static string Record(int type, int address, byte[] data)
-        {
-            byte[] bytes = new byte[] { (byte)data.Length, (byte)(address >> 8), (byte)address, (byte)type }.Concat(data).ToArray();
-            return ":" + BitConverter.ToString(bytes).Replace("-", "") + ((byte)-bytes.Sum(b => b)).ToString("X2");
-        }
-
-        static void Write(ISPForm product, string file, string address = "8000000")
+        internal static void Write(ISPForm product, string file, string address = "8000000")
         {
             Ui.Check(product, "WriteCheckBox");
             Ui.Find<TextBox>(product, "DfileTextBox").Text = file;
@@ -61,7 +36,7 @@ namespace ISP.Tests
         [Fact]
         public void EraseAllLeavesFlashErased()
         {
-            using (Device device = new Device(61, "0410 128 --load " + Image(Zeros(8192), ".bin")))
+            using (Device device = new Device(61, "0410 128 --load " + Files.Image(Files.Zeros(8192), ".bin")))
             using (MainForm main = Ui.Start())
             {
                 ISPForm product = Ui.Connect(device);
@@ -75,7 +50,7 @@ namespace ISP.Tests
         [Fact]
         public void ErasePagesErasesOnlyThoseAndRefusesReversedRange()
         {
-            using (Device device = new Device(62, "0410 128 --load " + Image(Zeros(8192), ".bin")))
+            using (Device device = new Device(62, "0410 128 --load " + Files.Image(Files.Zeros(8192), ".bin")))
             using (MainForm main = Ui.Start())
             {
                 ISPForm product = Ui.Connect(device);
@@ -83,7 +58,7 @@ namespace ISP.Tests
                 Ui.Find<NumericUpDown>(product, "FirstPageUpDown").Value = 5;
                 Ui.Find<NumericUpDown>(product, "FinalPageUpDown").Value = 3;
                 Ui.Run(product);
-                Assert.True(Boxes.Shown("起始页不能大于终止页"));
+                Boxes.Expect("起始页不能大于终止页");
                 Assert.Empty(Ui.Log());
                 Ui.Find<NumericUpDown>(product, "FirstPageUpDown").Value = 2;
                 Ui.Find<NumericUpDown>(product, "FinalPageUpDown").Value = 4;
@@ -98,22 +73,22 @@ namespace ISP.Tests
         [Fact]
         public void WriteBinLandsAtAddressPaddedAndChecksAddress()
         {
-            byte[] data = Random(1022);
-            using (Device device = new Device(63, "0410 128 --load " + Image(Zeros(8192), ".bin")))
+            byte[] data = Files.Random(1022);
+            using (Device device = new Device(63, "0410 128 --load " + Files.Image(Files.Zeros(8192), ".bin")))
             using (MainForm main = Ui.Start())
             {
                 ISPForm product = Ui.Connect(device);
-                string file = Image(data, ".bin");
+                string file = Files.Image(data, ".bin");
                 Write(product, file, "800100");
                 Ui.Run(product);
-                Assert.True(Boxes.Shown("起始地址须为7位十六进制数"));
+                Boxes.Expect("起始地址须为7位十六进制数");
                 Ui.Find<TextBox>(product, "AddInput").Text = "7FFF000";
                 Ui.Run(product);
-                Assert.True(Boxes.Shown("起始地址不正确"));
+                Boxes.Expect("起始地址不正确");
                 Boxes.Answer = DialogResult.No;
-                Write(product, Image(Random(2048), ".bin"), "801FC00");
+                Write(product, Files.Image(Files.Random(2048), ".bin"), "801FC00");
                 Ui.Run(product);
-                Assert.True(Boxes.Shown("数据超出Flash空间，是否截断后写入？"));
+                Boxes.Expect("数据超出Flash空间，是否截断后写入？");
                 Assert.Empty(Ui.Log());
                 Write(product, file, "8001000");
                 Ui.Run(product);
@@ -128,16 +103,16 @@ namespace ISP.Tests
         [Fact]
         public void WriteHexLandsWhereRecordsSayWithGapFilled()
         {
-            byte[] first = Random(16, 2), second = Random(16, 3);
+            byte[] first = Files.Random(16, 2), second = Files.Random(16, 3);
             string hex = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".hex");
-            File.WriteAllLines(hex, new[] { Record(4, 0, new byte[] { 0x08, 0x00 }), Record(0, 0x2000, first), Record(0, 0x2020, second), Record(1, 0, new byte[0]) });
-            using (Device device = new Device(64, "0410 128 --load " + Image(Zeros(16384), ".bin")))
+            File.WriteAllLines(hex, new[] { Files.Record(4, 0, new byte[] { 0x08, 0x00 }), Files.Record(0, 0x2000, first), Files.Record(0, 0x2020, second), Files.Record(1, 0, new byte[0]) });
+            using (Device device = new Device(64, "0410 128 --load " + Files.Image(Files.Zeros(16384), ".bin")))
             using (MainForm main = Ui.Start())
             {
                 ISPForm product = Ui.Connect(device);
                 Write(product, "");
                 Ui.Run(product);
-                Assert.True(Boxes.Shown("请选择文件"));
+                Boxes.Expect("请选择文件");
                 Write(product, hex);
                 Ui.Run(product);
                 byte[] memory = device.Memory();
@@ -153,11 +128,11 @@ namespace ISP.Tests
             using (MainForm main = Ui.Start())
             {
                 ISPForm product = Ui.Connect(device);
-                Write(product, Image(Random(1024), ".bin"));
+                Write(product, Files.Image(Files.Random(1024), ".bin"));
                 Ui.Check(product, "VerifyCheckBox");
                 Ui.Run(product);
                 Assert.Equal("下载后校验 成功", Ui.Log().Last());
-                Assert.True(product.function.PrepareWrite(Image(Random(1024, 9), ".bin"), "8000000"));
+                Assert.True(product.function.PrepareWrite(Files.Image(Files.Random(1024, 9), ".bin"), "8000000"));
                 Assert.False(product.function.VerifyData());
             }
         }
@@ -169,10 +144,10 @@ namespace ISP.Tests
             using (MainForm main = Ui.Start())
             {
                 ISPForm product = Ui.Connect(device);
-                Write(product, Image(Random(512), ".bin"), "8000400");
+                Write(product, Files.Image(Files.Random(512), ".bin"), "8000400");
                 Ui.Check(product, "GoCheckBox");
                 Ui.Run(product);
-                Assert.True(Boxes.Shown("程序已开始执行"));
+                Boxes.Expect("程序已开始执行");
                 Assert.False(product.portOper.serialPort.IsOpen);
                 Assert.Equal("连接", Ui.Grid().Rows[Ui.Row(device, out _)].Cells["productSelect"].Value);
                 Ui.WaitFor(() => device.Said.ToString().Contains("Go: jumped to 0x08000400"), 5);
@@ -200,11 +175,11 @@ namespace ISP.Tests
                 Assert.Equal(shown, product.function.r_optionWord);
                 Ui.Check(product, "W_RDPCheckBox");
                 Ui.Run(product);
-                Assert.True(Boxes.Shown("选项字节写入成功"));
+                Boxes.Expect("选项字节写入成功");
                 Assert.False(product.portOper.serialPort.IsOpen);
                 Boxes.Answer = DialogResult.No;
                 Ui.Connect(device);
-                Assert.True(Boxes.Shown("芯片处于读保护状态，是否解除读保护？解除后Flash将被全部擦除"));
+                Boxes.Expect("芯片处于读保护状态，是否解除读保护？解除后Flash将被全部擦除");
                 byte[] options = Range(device.Memory(), Flash, 16);
                 Assert.Equal(0xFF, options[0]);
                 Assert.Equal(shown.Skip(2), options.Skip(2));
@@ -214,14 +189,14 @@ namespace ISP.Tests
         [Fact]
         public void ReadFlashToBinAndHexFiles()
         {
-            byte[] data = Random(4096);
-            using (Device device = new Device(68, "0410 128 --load " + Image(data, ".bin")))
+            byte[] data = Files.Random(4096);
+            using (Device device = new Device(68, "0410 128 --load " + Files.Image(data, ".bin")))
             using (MainForm main = Ui.Start())
             {
                 ISPForm product = Ui.Connect(device);
                 ReadTo(product, "");
                 Ui.Run(product);
-                Assert.True(Boxes.Shown("请确定文件名及路径"));
+                Boxes.Expect("请确定文件名及路径");
                 ReadTo(product, "flash.bin");
                 Ui.Run(product);
                 ReadTo(product, "flash.hex");
@@ -295,9 +270,9 @@ namespace ISP.Tests
             {
                 ISPForm product = Ui.Connect(device);
                 Ui.Run(product);
-                Assert.True(Boxes.Shown("未选择任何操作"));
+                Boxes.Expect("未选择任何操作");
                 Ui.Check(product, "EraseCheckBox");
-                Write(product, Image(Random(4096), ".bin"));
+                Write(product, Files.Image(Files.Random(4096), ".bin"));
                 Ui.Check(product, "VerifyCheckBox");
                 DataGridViewCell progress = Ui.Grid().Rows[Ui.Row(device, out _)].Cells["Progress"];
                 List<int> seen = new List<int>();
@@ -318,14 +293,14 @@ namespace ISP.Tests
         [Fact]
         public void TwoProductsRunAtOnceEachOnItsBoard()
         {
-            byte[] one = Random(8192, 4), two = Random(8192, 5);
+            byte[] one = Files.Random(8192, 4), two = Files.Random(8192, 5);
             using (Device first = new Device(72))
             using (Device second = new Device(73))
             using (MainForm main = Ui.Start())
             {
                 ISPForm product1 = Ui.Connect(first), product2 = Ui.Connect(second);
-                Write(product1, Image(one, ".bin"));
-                Write(product2, Image(two, ".bin"));
+                Write(product1, Files.Image(one, ".bin"));
+                Write(product2, Files.Image(two, ".bin"));
                 Button run1 = Ui.Find<Button>(product1, "RunButton"), run2 = Ui.Find<Button>(product2, "RunButton");
                 product1.RunButton_Click(run1, EventArgs.Empty);
                 product2.RunButton_Click(run2, EventArgs.Empty);

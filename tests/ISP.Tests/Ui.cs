@@ -109,6 +109,40 @@ namespace ISP.Tests
         }
     }
 
+    static class Files
+    {
+        /// <summary>
+        /// A new file in the temporary folder holding data.
+        /// </summary>
+        public static string Image(byte[] data, string extension)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + extension);
+            File.WriteAllBytes(path, data);
+            return path;
+        }
+
+        public static byte[] Zeros(int size)
+        {
+            return new byte[size];
+        }
+
+        public static byte[] Random(int size, int seed = 1)
+        {
+            byte[] data = new byte[size];
+            new Random(seed).NextBytes(data);
+            return data;
+        }
+
+        /// <summary>
+        /// An Intel HEX record.
+        /// </summary>
+        public static string Record(int type, int address, byte[] data)
+        {
+            byte[] bytes = new byte[] { (byte)data.Length, (byte)(address >> 8), (byte)address, (byte)type }.Concat(data).ToArray();
+            return ":" + BitConverter.ToString(bytes).Replace("-", "") + ((byte)-bytes.Sum(b => b)).ToString("X2");
+        }
+    }
+
     /// <summary>
     /// Answers every message box, OK boxes with OK and Yes/No boxes with Answer, and keeps their
     /// texts in Messages.
@@ -133,6 +167,11 @@ namespace ISP.Tests
         public static bool Shown(string message)
         {
             lock (Messages) return Messages.Contains(message);
+        }
+
+        public static void Expect(string message)
+        {
+            lock (Messages) Assert.True(Messages.Contains(message), "shown: " + string.Join(" | ", Messages));
         }
 
         static void Watch()
