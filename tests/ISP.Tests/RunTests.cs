@@ -240,7 +240,7 @@ namespace ISP.Tests
         [Fact]
         public void StopYesEndsRunAndNoLetsItFinish()
         {
-            using (Device device = new Device(70))
+            using (Device device = new Device(70, "0410 128 --baud 1000000"))
             using (MainForm main = Ui.Start())
             {
                 ISPForm product = Ui.Connect(device);
@@ -265,7 +265,7 @@ namespace ISP.Tests
         [Fact]
         public void ProgressClimbsToHundredAndEveryStepIsLogged()
         {
-            using (Device device = new Device(71))
+            using (Device device = new Device(71, "0410 128 --baud 115200"))
             using (MainForm main = Ui.Start())
             {
                 ISPForm product = Ui.Connect(device);
