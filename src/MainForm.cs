@@ -136,11 +136,22 @@ namespace ISP
 
         private void 导入程序设置文件ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            using (OpenFileDialog dialog = new OpenFileDialog { Filter = "config文件(*.config)|*.config" })
+            ChooseFile(new OpenFileDialog(), ImportConfigFile);
+        }
+
+        private void 保存程序设计文件ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            ChooseFile(new SaveFileDialog(), SaveConfigFile);
+        }
+
+        private static void ChooseFile(FileDialog dialog, Action<string> job)
+        {
+            using (dialog)
             {
+                dialog.Filter = "config文件(*.config)|*.config";
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
-                    ImportConfigFile(dialog.FileName);
+                    job(dialog.FileName);
                 }
             }
         }
@@ -149,17 +160,6 @@ namespace ISP
         {
             SelectedProduct().ReadConfigFile(fileName);
             SelectedProduct().ShowInfo(rmLanguage.GetString("ConfgFileImportSuccess"));
-        }
-
-        private void 保存程序设计文件ToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-            using (SaveFileDialog dialog = new SaveFileDialog { Filter = "config文件(*.config)|*.config" })
-            {
-                if (dialog.ShowDialog() == DialogResult.OK)
-                {
-                    SaveConfigFile(dialog.FileName);
-                }
-            }
         }
 
         public void SaveConfigFile(string fileName)
