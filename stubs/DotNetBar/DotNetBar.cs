@@ -35,13 +35,6 @@ namespace DevComponents.DotNetBar.Controls
 
     public class BeforeCellPaintEventArgs : EventArgs
     {
-        public BeforeCellPaintEventArgs(int rowIndex, int columnIndex)
-        {
-            RowIndex = rowIndex;
-            ColumnIndex = columnIndex;
-        }
-        public int RowIndex { get; }
-        public int ColumnIndex { get; }
     }
 
     /// <summary>
@@ -67,7 +60,7 @@ namespace DevComponents.DotNetBar.Controls
             {
                 DataGridViewButtonXColumn column = (DataGridViewButtonXColumn)OwningColumn;
                 column.Text = value?.ToString();
-                column.BeforeCellPaint?.Invoke(column, new BeforeCellPaintEventArgs(rowIndex, ColumnIndex));
+                column.BeforeCellPaint?.Invoke(column, new BeforeCellPaintEventArgs());
                 DataGridViewCellStyle style = new DataGridViewCellStyle(cellStyle);
                 style.BackColor = column.Style == eDotNetBarStyle.Office2007 ? Color.LightSteelBlue : Color.Gainsboro;
                 base.Paint(graphics, clipBounds, cellBounds, rowIndex, elementState, value, column.Text, errorText,
@@ -144,7 +137,7 @@ namespace DevComponents.DotNetBar.Controls
             {
                 DataGridViewProgressBarXColumn column = (DataGridViewProgressBarXColumn)OwningColumn;
                 column.Value = value is int percent ? percent : 0;
-                column.BeforeCellPaint?.Invoke(column, new BeforeCellPaintEventArgs(rowIndex, ColumnIndex));
+                column.BeforeCellPaint?.Invoke(column, new BeforeCellPaintEventArgs());
                 base.Paint(graphics, clipBounds, cellBounds, rowIndex, elementState, value, "", errorText,
                     cellStyle, advancedBorderStyle, paintParts & ~DataGridViewPaintParts.ContentForeground);
                 Rectangle bar = new Rectangle(cellBounds.X + 2, cellBounds.Y + 3, cellBounds.Width - 6, cellBounds.Height - 8);

@@ -248,12 +248,15 @@ namespace ISP.Tests
                 {
                     Boxes.Answer = answer;
                     ReadTo(product, answer + ".bin");
-                    Button run = Ui.Find<Button>(product, "RunButton");
-                    product.RunButton_Click(run, EventArgs.Empty);
-                    Ui.WaitFor(() => (int)Ui.Grid().Rows[Ui.Row(device, out _)].Cells["Progress"].Value > 0);
-                    product.StopButton_Click(Ui.Find<Button>(product, "StopButton"), EventArgs.Empty);
-                    Ui.WaitFor(() => run.Enabled);
-                    Ui.Pump(50);
+                    bool asked = false;
+                    Ui.Run(product, () =>
+                    {
+                        if (!asked && (int)Ui.Grid().Rows[Ui.Row(device, out _)].Cells["Progress"].Value > 0)
+                        {
+                            asked = true;
+                            product.StopButton_Click(Ui.Find<Button>(product, "StopButton"), EventArgs.Empty);
+                        }
+                    });
                 }
                 Assert.Equal(new[] { "读出文件 失败", "读出文件 成功" }, Ui.Log());
                 Assert.False(File.Exists("Yes.bin"));
@@ -276,14 +279,7 @@ namespace ISP.Tests
                 Ui.Check(product, "VerifyCheckBox");
                 DataGridViewCell progress = Ui.Grid().Rows[Ui.Row(device, out _)].Cells["Progress"];
                 List<int> seen = new List<int>();
-                Button run = Ui.Find<Button>(product, "RunButton");
-                product.RunButton_Click(run, EventArgs.Empty);
-                Ui.WaitFor(() =>
-                {
-                    seen.Add((int)progress.Value);
-                    return run.Enabled;
-                });
-                Ui.Pump(50);
+                Ui.Run(product, () => seen.Add((int)progress.Value));
                 Assert.Equal(100, (int)progress.Value);
                 Assert.Contains(seen, value => value > 0 && value < 100);
                 Assert.Equal(new[] { "擦除全部空间 成功", "写入文件 成功", "下载后校验 成功" }, Ui.Log());

@@ -59,12 +59,17 @@ namespace ISP.Tests
         }
 
         /// <summary>
-        /// Presses the product's Run and waits until the run has ended.
+        /// Presses the product's Run and waits until the run has ended, calling watch between
+        /// waits while it runs.
         /// </summary>
-        public static void Run(ISPForm product)
+        public static void Run(ISPForm product, Action watch = null)
         {
             product.RunButton_Click(Find<Button>(product, "RunButton"), EventArgs.Empty);
-            WaitFor(() => !Find<Button>(product, "StopButton").Enabled);
+            WaitFor(() =>
+            {
+                watch?.Invoke();
+                return !Find<Button>(product, "StopButton").Enabled;
+            });
             Pump(50);
         }
 
