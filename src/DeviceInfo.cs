@@ -203,11 +203,15 @@ namespace ISP
         /// </summary>
         public void UpdataProgress(string formName, int value)
         {
+            // A product's worker thread calls this, so the cell is set on the grid's UI thread.
+            dgvXDevInfo.Invoke(new Action(() =>
+            {
             int rowIndex = GetRowIndex(formName);
             if (rowIndex >= 0)
             {
                 dgvXDevInfo.Rows[rowIndex].Cells["Progress"].Value = value;
             }
+            }));
         }
 
         //根据窗口找行索引

@@ -30,6 +30,11 @@ namespace ISP.Tests
             Boxes.Clear();
             MainForm form = new MainForm();
             form.Show();
+            // Show has replaced MainForm's statics, so the last test's forms are garbage. Their
+            // fonts are deleted here while nothing draws: libgdiplus can free a font twice when the
+            // finalizer deletes one while another thread draws text ("double free or corruption").
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             Pump(100);
             return form;
         }
