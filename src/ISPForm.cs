@@ -817,6 +817,8 @@ namespace ISP
             try
             {
                 CheckBox box = (CheckBox)sender;
+                // W_NWPROT is a 0413 box; on other chips it is hidden and changes no label.
+                if (box.Name == "W_NWPROT" && PID != "0413") return;
                 if (box.Name == "W_RDPCheckBox")
                 {
                     byte onlyCode = 0;
@@ -1862,13 +1864,13 @@ namespace ISP
                 W_RDPCheckBox.Tag = "AA";
                 R_RDPCheckBox.Tag = "AA";
                 W_Optionlabel1.Text = "5517AAE8";
-                label20.Text = "0x1FFFFC000:";
-                label21.Text = "0x1FFFFC008:";
+                label20.Text = "0x1FFFC000:";
+                label21.Text = "0x1FFFC008:";
                 label22.Visible = false;
                 label23.Visible = false;
 
-                label27.Text = "0x1FFFFC000:";
-                label26.Text = "0x1FFFFC008:";
+                label27.Text = "0x1FFFC000:";
+                label26.Text = "0x1FFFC008:";
                 label16.Visible = false;
                 label17.Visible = false;
                 if (mainForm.languageSelect == 1)

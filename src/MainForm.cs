@@ -159,6 +159,7 @@ namespace ISP
         public void ImportConfigFile(string fileName)
         {
             SelectedProduct().ReadConfigFile(fileName);
+            ChangeLanguage(languageSelect);
             SelectedProduct().ShowInfo(rmLanguage.GetString("ConfgFileImportSuccess"));
         }
 

@@ -86,6 +86,7 @@ namespace ISP.Tests
                 Assert.Equal(11, Ui.Find<NumericUpDown>(product, "FinalPageUpDown").Maximum);
                 Assert.Equal("起始扇区", Ui.Find<Label>(product, "lblStartPage").Text);
                 Assert.Equal("5517AAE8", Ui.Find<Label>(product, "W_Optionlabel1").Text);
+                Assert.Equal("0x1FFFC000:", Ui.Find<Label>(product, "label20").Text);
                 Assert.False(Ui.Find<Label>(product, "W_Optionlabel3").Visible);
                 Assert.Equal(0xAA, product.function.r_optionWord[1]);
             }

@@ -35,13 +35,17 @@ namespace ISP.Tests
                 TextBox address = Ui.Find<TextBox>(product, "AddInput");
                 write.Checked = true;
                 address.Text = "8001000";
+                main.ChangeLanguage(0);
                 main.SaveConfigFile("settings.config");
                 write.Checked = false;
                 address.Text = "8000000";
+                main.ChangeLanguage(1);
                 main.ImportConfigFile("settings.config");
                 Assert.True(write.Checked);
                 Assert.Equal("8001000", address.Text);
-                Ui.WaitFor(() => Boxes.Shown("程序设置文件导入成功"));
+                Assert.Equal("Connect", Ui.Grid().Rows[0].Cells["productSelect"].Value);
+                Assert.Equal("Product:1", product.Text);
+                Ui.WaitFor(() => Boxes.Shown("The settings file is imported"));
             }
         }
 

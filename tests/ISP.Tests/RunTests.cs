@@ -162,6 +162,7 @@ namespace ISP.Tests
             {
                 ISPForm product = Ui.Connect(device);
                 Ui.Check(product, "W_OptionCheckBox");
+                Assert.Equal("00FF00FF", Ui.Find<Label>(product, "W_Optionlabel2").Text);
                 Ui.Find<TextBox>(product, "W_DataText0").Text = "12";
                 Ui.Find<TextBox>(product, "W_WRPText0").Text = "FE";
                 Ui.Check(product, "W_nRST_STOP");
