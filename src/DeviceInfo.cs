@@ -218,9 +218,9 @@ namespace ISP
         public int GetRowIndex(string formName)
         {
             int rowIndex = -1;
-            // Only the last character of formName is compared with each row's index cell, so a row
-            // is found only when its index displays as one character; -1 means no row matched.
-            string num = formName.Substring(formName.Length - 1);
+            // The number after the colon of formName ("产品:10" gives "10") is compared with each
+            // row's index cell; -1 means no row matched.
+            string num = formName.Substring(formName.LastIndexOf(':') + 1);
 
             for (int i = 0; i < dgvXDevInfo.Rows.Count; i++)
             {

@@ -39,7 +39,7 @@ namespace ISP
 
                 // Keeps the file open through the read. FileMode.Open throws if the file is
                 // missing, and the catch below reports that.
-                readStream = new FileStream(fileName, FileMode.Open);
+                readStream = new FileStream(fileName, FileMode.Open, FileAccess.Read);
                 if (readStream.Length == 0)
                 {
                     readStream.Close();
@@ -47,7 +47,7 @@ namespace ISP
                     return false;
                 }
 
-                if (fileName.Contains(".bin") || fileName.Contains(".BIN"))
+                if (fileName.ToLowerInvariant().Contains(".bin"))
                 {
                     // Pads a .bin image with 0xFF up to a multiple of 4 bytes. For example, 1022
                     // bytes becomes 1024. The padding is written before the read because the read
@@ -68,7 +68,7 @@ namespace ISP
                         readStream.Read(fileData, 0, (int)readStream.Length);
                     }
                 }
-                else if (fileName.Contains(".hex") || fileName.Contains(".HEX"))
+                else if (fileName.ToLowerInvariant().Contains(".hex"))
                 {
                     bool flag = false;
                     List<byte> tempList = new List<byte>();
@@ -94,8 +94,11 @@ namespace ISP
                     }
                     int j = 0;
                     byte dataLen = 0;
-                    while ((tempStr = rHexFile.ReadLine()) != null)
+                    // A first line that is not a type 04 record is taken by the loop as well.
+                    string firstLine = flag ? null : tempStr;
+                    while ((tempStr = firstLine ?? rHexFile.ReadLine()) != null)
                     {
+                        firstLine = null;
                         if (!FileFormatJudge(tempStr))
                         {
                             return false;

@@ -831,7 +831,7 @@ namespace ISP
 
             if (mainForm.PID == "0413")
             {
-                EndAdd = 0x080FFFFF;
+                EndAdd = 0x08100000;
             }
             else
             {
@@ -839,7 +839,7 @@ namespace ISP
                 // give 0x08020000.
                 EndAdd = StartAdd + (flashPage * pageCap);
             }
-            if (fileName.Contains(".bin") || fileName.Contains(".BIN"))
+            if (fileName.ToLowerInvariant().Contains(".bin"))
             {
                 // Needs exactly seven hex digits. GetByteAddress pads them with a leading zero, so
                 // "8001000" becomes 0x08001000.
@@ -869,7 +869,7 @@ namespace ISP
 
             // The image runs past the end of flash. If the user accepts, it is cut to fit and
             // rounded down to a multiple of 4. The image keeps its full size; only length shrinks.
-            if (length + add - 1 > EndAdd)
+            if (length + add > EndAdd)
             {
                 if (DialogResult.Yes == MessageBox.Show(mainForm.rm.GetString("DataTooLong"), mainForm.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                 {

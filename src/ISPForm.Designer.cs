@@ -411,7 +411,7 @@ namespace ISP
             // 
             // W_BOOT1
             // 
-            this.W_BOOT1.AutoCheck = false;
+            this.W_BOOT1.AutoCheck = true;
             this.W_BOOT1.AutoSize = true;
             this.W_BOOT1.Location = new System.Drawing.Point(179, 11);
             this.W_BOOT1.Name = "W_BOOT1";

@@ -279,7 +279,7 @@ namespace ISP
         /// <returns>失败返回-1</returns>
         private int SetChipItem(string PID, string flash, out string[] chipsName)
         {
-            // Returns the index of the last chip name that contains the flash string, or -1 when
+            // Returns the index of the last chip name that contains "_" + flash + "K", or -1 when
             // the PID is unknown or no name matches. For example, PID "0410" with flash "128"
             // gives 1. PID "0413" with any size other than "1024" or "512" gets no names and
             // returns -1.
@@ -327,7 +327,7 @@ namespace ISP
                 for (int i = 0; i < chips.Length; i++)
                 {
                     string item = chips[i].ToString();
-                    if (chips[i].Contains(flash))
+                    if (chips[i].Contains("_" + flash + "K"))
                     {
                         McuIndex = i;
                     }
@@ -455,6 +455,7 @@ namespace ISP
                     {
                         funThread = new Thread(new ParameterizedThreadStart(StartRun));
                         funThread.IsBackground = true;
+                        Interlocked.Increment(ref MainForm.stopWindowsNum);
                         funThread.Start(nodeList);
 
                         // Disables Run and enables Stop until the finally block in StartRun
@@ -465,7 +466,6 @@ namespace ISP
                     {
                         ShowError(mainForm.rmLanguage.GetString("ExecuteFileNull"));
                     }
-                    MainForm.stopWindowsNum++;
                 }
                 else if (RunButton.Enabled == false && StopButton.Enabled == false)
                 {
@@ -697,7 +697,7 @@ namespace ISP
             {
                 try
                 {
-                    MainForm.stopWindowsNum--;
+                    Interlocked.Decrement(ref MainForm.stopWindowsNum);
                     Invoke(new Action(() =>
                     {
                         // Restores the idle state on the UI thread, even after an exception. A
@@ -843,17 +843,16 @@ namespace ISP
                 }
                 else if(box.Name == "W_NWPROT")
                 {
-                    // The box state does not change either byte of label2 here. Each byte is
-                    // parsed back from the label, its complement is rewritten, and the check state
-                    // is set from it. The second pass, on characters 4-5, leaves the box checked
-                    // unless that byte is F0.
+                    // The box state sets both bytes of label2 with their complements: checked
+                    // (no write protection) is FF and FF, unchecked is 00 and F0, the values that
+                    // IsWriteProtect reads as protected. The check state follows the same bytes.
                     string strcode = "";
                     byte onlyCode = 0, OnlyCode;
                     for(int i = 0;i < 2;i++)
                     {
                         if(i == 0)
                         {
-                            strcode = W_Optionlabel2.Text.Substring(6, 2);
+                            strcode = W_NWPROT.Checked ? "FF" : "00";
                             onlyCode = Convert.ToByte(strcode, 16);
                             OnlyCode = (byte)~onlyCode;
                             GenOptionLabel(onlyCode, OnlyCode, W_Optionlabel2, 2);
@@ -868,7 +867,7 @@ namespace ISP
                         }
                         else if(i == 1)
                         {
-                            strcode = W_Optionlabel2.Text.Substring(4, 2);
+                            strcode = W_NWPROT.Checked ? "FF" : "F0";
                             onlyCode = Convert.ToByte(strcode, 16);
                             OnlyCode = (byte)~onlyCode;
                             GenOptionLabel(onlyCode, OnlyCode, W_Optionlabel2, 0);
@@ -1300,7 +1299,7 @@ namespace ISP
                         }
                         else if(control.Name.Contains("NWPROT"))
                         {
-                            if((wordInfo[4] & tag) != 0)
+                            if((wordInfo[8] & tag) != 0)
                             {
                                 value = true;
                             }
@@ -1333,7 +1332,7 @@ namespace ISP
                         }
                         else if(control.Name.Contains("NWPROT"))
                         {
-                            if((wordInfo[4] & tag) != 0)
+                            if((wordInfo[8] & tag) != 0)
                             {
                                 value = true;
                             }
@@ -1775,6 +1774,19 @@ namespace ISP
         /// </summary>
         private void SetOptionConfigVisible()
         {
+            // The 0413 branch below hides, disables and renames some controls; every chip starts
+            // from the designer's layout again, so another chip after a 0413 gets all of them.
+            foreach (Control control in new Control[] { lblUserData, W_DataText0, W_DataText1, lblWritePro, W_WRPText0, W_WRPText1, W_Optionlabel3, W_Optionlabel4, label22, label23,
+                lblUserdata_R, R_DataText0, R_DataText1, lblWritePro_R, R_WRPText0, R_WRPText1, R_Optionlabel3, R_Optionlabel4, label16, label17 })
+            {
+                control.Visible = true;
+            }
+            W_BORLVL.Visible = W_NWPROT.Visible = R_BORLVL.Visible = R_NWPROT.Visible = false;
+            W_BOOT1.Enabled = W_VDDA_MONITOR.Enabled = R_BOOT1.Enabled = R_VDDA_MONITOR.Enabled = true;
+            label20.Text = label27.Text = "0x1FFFF800:";
+            label21.Text = label26.Text = "0x1FFFF804:";
+            lblStartPage.Text = rm.GetString("lblStartPage");
+            lblEndPage.Text = rm.GetString("lblEndPage");
             if (PID.Contains("0412") || PID.Contains("0410") || PID.Contains("0414"))
             {
                 W_BOOT1.Visible = false;

@@ -89,6 +89,20 @@ namespace ISP.Tests
                 Assert.Equal("0x1FFFC000:", Ui.Find<Label>(product, "label20").Text);
                 Assert.False(Ui.Find<Label>(product, "W_Optionlabel3").Visible);
                 Assert.Equal(0xAA, product.function.r_optionWord[1]);
+                // Another chip on the same row gets its own layout back.
+                MainForm.cfgForm.ConnectProduct(row.Index);
+                device.Dispose();
+                using (Device other = new Device(45))
+                {
+                    MainForm.cfgForm.ConnectProduct(row.Index);
+                    Assert.Equal("0410", row.Cells["chipPID"].Value);
+                    Assert.Equal("起始页", Ui.Find<Label>(product, "lblStartPage").Text);
+                    Assert.Equal("0x1FFFF800:", Ui.Find<Label>(product, "label20").Text);
+                    Assert.True(Ui.Find<Label>(product, "W_Optionlabel3").Visible);
+                    Assert.True(Ui.Find<TextBox>(product, "W_WRPText0").Visible);
+                    Assert.False(Ui.Find<CheckBox>(product, "W_BORLVL").Visible);
+                    Assert.Equal(32, product.Get_W_OptWordStr().Length);
+                }
             }
         }
 

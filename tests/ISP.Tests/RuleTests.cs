@@ -13,7 +13,7 @@ namespace ISP.Tests
     public class FileClassTests
     {
         [Fact]
-        public void HexStopsAtEndRecordAndIsPaddedToFour()
+        public void HexFromFirstRecordToEndRecordIsPaddedToFourAndReadWhileHeldOpen()
         {
             using (MainForm main = Ui.Start())
             {
@@ -22,9 +22,17 @@ namespace ISP.Tests
                     Files.Record(0, 0x0014, new byte[] { 4 }), Files.Record(1, 0, new byte[0]), Files.Record(0, 0x0018, new byte[] { 9 }) });
                 FileClass file = new FileClass(MainForm.iSPForms["产品:1"]);
                 byte[] start = new byte[4];
-                Assert.True(file.ReadFile(hex, start));
+                // Another program holds the file open for reading.
+                using (new FileStream(hex, FileMode.Open, FileAccess.Read, FileShare.Read))
+                {
+                    Assert.True(file.ReadFile(hex, start));
+                }
                 Assert.Equal(new byte[] { 0x08, 0x01, 0x00, 0x10 }, start);
                 Assert.Equal(new byte[] { 1, 2, 3, 0xFF, 4, 0xFF, 0xFF, 0xFF }, file.fileData);
+                File.WriteAllLines(hex, new[] { Files.Record(0, 0x0020, new byte[] { 5, 6, 7, 8 }), Files.Record(0, 0x0024, new byte[] { 9 }), Files.Record(1, 0, new byte[0]) });
+                Assert.True(file.ReadFile(hex, start));
+                Assert.Equal(new byte[] { 0x08, 0x01, 0x00, 0x20 }, start);
+                Assert.Equal(new byte[] { 5, 6, 7, 8, 9, 0xFF, 0xFF, 0xFF }, file.fileData);
             }
         }
 
@@ -260,15 +268,45 @@ namespace ISP.Tests
             {
                 ISPForm product = Ui.Connect(device);
                 Ui.Check(product, "W_OptionCheckBox");
+                // Byte 8 is FF: no sector is write protected.
+                Assert.True(Ui.Find<CheckBox>(product, "R_NWPROT").Checked);
                 Ui.Check(product, "W_nRST_STOP");
+                Ui.Check(product, "W_NWPROT", false);
                 Ui.Run(product);
                 string labels = product.Get_W_OptWordStr();
                 Assert.Equal(16, labels.Length);
                 byte[] label2 = Enumerable.Range(0, 4).Select(i => Convert.ToByte(labels.Substring(6 - 2 * i, 2), 16)).ToArray();
                 byte[] label1 = Enumerable.Range(0, 4).Select(i => Convert.ToByte(labels.Substring(14 - 2 * i, 2), 16)).ToArray();
                 Assert.Equal(0xEA, label1[0]);
+                Assert.Equal(new byte[] { 0x00, 0xF0, 0xFF, 0x0F }, label2);
+                Ui.Check(product, "W_OptionCheckBox", false);
+                Ui.Check(product, "W_OptionCheckBox");
+                Assert.False(Ui.Find<CheckBox>(product, "W_NWPROT").Checked);
+                Assert.Equal(labels, product.Get_W_OptWordStr());
                 byte[] options = device.Memory().Skip(1024 * 1024).ToArray();
                 Assert.Equal(label1.Concat(label1).Concat(label2).Concat(label2), options);
+            }
+        }
+    }
+
+    public class DeviceInfoTests
+    {
+        [Fact]
+        public void TenthAndEleventhProductsFindTheirOwnRows()
+        {
+            using (MainForm main = Ui.Start())
+            {
+                int first = Ui.Grid().Rows.Count;
+                MainForm.cfgForm.DGVAddRows(10);
+                MainForm.cfgForm.DGVAddRows(11);
+                Assert.Equal(first + 1, MainForm.cfgForm.GetRowIndex("产品:11"));
+                MainForm.cfgForm.UpdataProgress("产品:11", 50);
+                Assert.Equal(0, Ui.Grid().Rows[0].Cells["Progress"].Value);
+                MainForm.cfgForm.SetConnectbtnText("产品:10", "断开");
+                Assert.Equal("断开", Ui.Grid().Rows[first].Cells["productSelect"].Value);
+                MainForm.cfgForm.RemoveRow("产品:10");
+                Assert.Equal(first, MainForm.cfgForm.GetRowIndex("产品:11"));
+                Assert.Equal(50, Ui.Grid().Rows[first].Cells["Progress"].Value);
             }
         }
     }
@@ -280,7 +318,7 @@ namespace ISP.Tests
         {
             var chips = new[] { Tuple.Create("0412 32", "APM32F1_Low-density_32K"), Tuple.Create("0414 256", "APM32F/E1_High-density_256K"),
                 Tuple.Create("0442 256", "APM32F030xC/09X_256K"), Tuple.Create("0444 16", "APM32F030/051_16K"),
-                Tuple.Create("0447 128", "APM32L072_128K"), Tuple.Create("0448 128", "APM32F07x_128K") };
+                Tuple.Create("0447 128", "APM32L072_128K"), Tuple.Create("0448 128", "APM32F07x_128K"), Tuple.Create("0440 32", "APM32F030_32K") };
             foreach (var chip in chips)
             {
                 using (Device device = new Device(86, chip.Item1))
