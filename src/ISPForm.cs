@@ -845,7 +845,7 @@ namespace ISP
                 {
                     // The box state sets both bytes of label2 with their complements: checked
                     // (no write protection) is FF and FF, unchecked is 00 and F0, the values that
-                    // IsWriteProtect reads as protected. The check state follows the same bytes.
+                    // IsWriteProtect reads as protected.
                     string strcode = "";
                     byte onlyCode = 0, OnlyCode;
                     for(int i = 0;i < 2;i++)
@@ -856,14 +856,6 @@ namespace ISP
                             onlyCode = Convert.ToByte(strcode, 16);
                             OnlyCode = (byte)~onlyCode;
                             GenOptionLabel(onlyCode, OnlyCode, W_Optionlabel2, 2);
-                            if((onlyCode ^ 0x00)  == 0)
-                            {
-                                W_NWPROT.Checked = false;
-                            }
-                            else
-                            {
-                                W_NWPROT.Checked = true;
-                            }
                         }
                         else if(i == 1)
                         {
@@ -871,14 +863,6 @@ namespace ISP
                             onlyCode = Convert.ToByte(strcode, 16);
                             OnlyCode = (byte)~onlyCode;
                             GenOptionLabel(onlyCode, OnlyCode, W_Optionlabel2, 0);
-                            if((onlyCode ^ 0xf0)  == 0)
-                            {
-                                W_NWPROT.Checked = false;
-                            }
-                            else
-                            {
-                                W_NWPROT.Checked = true;
-                            }
                         }
                     }
                 }
