@@ -107,7 +107,6 @@ namespace ISP
                         if (tempStr.Substring(7, 2) == "00")
                         {
                             byte dataPos = 9;
-                            string temp = tempStr.Substring(3, 4);
                             writeAdd = baseAddValue + Convert.ToInt32(tempStr.Substring(3, 4), 16);
                             // The first data record sets the low half of startAdd. Later records
                             // are placed relative to it.
@@ -199,10 +198,9 @@ namespace ISP
                     File.Create(filename).Dispose();
                 }
 
-                string tempstr = s;
                 using (FileStream fs = new FileStream(filename, FileMode.Create, FileAccess.Write))
                 {
-                    Byte[] buffer = System.Text.Encoding.Default.GetBytes(tempstr);
+                    Byte[] buffer = System.Text.Encoding.Default.GetBytes(s);
                     fs.Write(buffer, 0, buffer.Length);
                 }
             }
@@ -384,7 +382,7 @@ namespace ISP
             string str = ":20";
             // Each record holds 32 bytes (0x20). Its 16-bit offset is add[2..3], and the record
             // type is 00.
-            int valueSum = ((0x20) + add[2]) + add[3];
+            int valueSum = 0x20 + add[2] + add[3];
             str += add[2].ToString("X2") + add[3].ToString("X2") + "00";
             for (int j = 0; j < 32; j++)
             {

@@ -90,11 +90,9 @@ namespace ISP
 
         public bool Execute()
         {
-            bool flag = false;
             // Jumps to startAdd, which by this point holds the address PrepareWrite parsed from
             // the file or from user input.
-            flag = order.JumpToAdd(startAdd);
-            return flag;
+            return order.JumpToAdd(startAdd);
         }
 
         #region Option Byte
@@ -462,8 +460,6 @@ namespace ISP
 
                     for (int k = 0; k <= finalLen; k++)
                     {
-                        string showStr = readData[k].ToString("X2");
-                        string showStr1 = downloadData[dataPos].ToString("X2");
                         // Stops at the first byte that differs. It returns false, the same result
                         // as a failed read.
                         if (readData[k] != downloadData[dataPos])
@@ -554,7 +550,7 @@ namespace ISP
             int end = endPage;
             // Needs endPage >= startPage. Otherwise num is zero or negative and no command is
             // sent, so the method returns false.
-            num = (int)(end - start + 1);
+            num = end - start + 1;
             extraNum = num % maxPageCodeNum;
             codeNum = num / maxPageCodeNum;
             if (extraNum != 0)
@@ -630,10 +626,8 @@ namespace ISP
             for (int i = 0; i < pageCode.Length; i += 2)
             {
                 pageCode[i] = (byte)(startPage >> 8);
-                pageCode[i + 1] = (byte)(startPage);
+                pageCode[i + 1] = (byte)startPage;
                 startPage++;
-                string highStr = pageCode[i].ToString();
-                string lowStr = pageCode[i + 1].ToString();
             }
             return pageCode;
         }
@@ -686,9 +680,6 @@ namespace ISP
             }
             else
             {
-                string memoryH = flashCap[1].ToString();
-                string memoryL = flashCap[0].ToString();
-                int memoryHH = flashCap[1] << 8;
                 // The chip reports its flash size as a little-endian count of KB in two bytes.
                 this.flashCap = (flashCap[1] << 8) + flashCap[0];
                 MCUFlash = this.flashCap.ToString();
@@ -896,7 +887,6 @@ namespace ISP
             byte value = 0;
             bool flag = true;
             add = add.PadLeft(8, '0');
-            string bAdd = "";
             // Reads two hex digits at a time from the right into startAdd[3] down to startAdd[0].
             // If a pair fails to parse, the loop stops, leaving the earlier bytes already written.
             for (j = add.Length - 2; j >= 0; j -= 2)
@@ -904,7 +894,6 @@ namespace ISP
                 if (HexToByte(add.Substring(j, 2), ref value))
                 {
                     startAdd[num--] = value;
-                    bAdd += value.ToString("X2");
                 }
                 else
                 {
@@ -1089,7 +1078,6 @@ namespace ISP
                 {
                     protectWord[j] = r_optionWord[k];
                     k++;
-                    string OptionBytestr = protectWord[j].ToString("X2");
                 }
             }
             else
@@ -1125,7 +1113,6 @@ namespace ISP
                 // Bit i of the protection bits is bit i % 8 of byte i / 8. For example, bit 11 is
                 // bit 3 of WRP[1].
                 k = i / 8;
-                string WRPstr = WRP[k].ToString();
                 temp = WRP[k];
                 if (i % 8 != 0)
                 {
@@ -1149,8 +1136,7 @@ namespace ISP
         public void GetUsedMemory()
         {
             int flashStartAdd = 0x8000000;
-            int tempAddressValue = flashStartAdd;
-            tempAddressValue = (startAdd[0] << 24) + (startAdd[1] << 16) + (startAdd[2] << 8) + startAdd[3];
+            int tempAddressValue = (startAdd[0] << 24) + (startAdd[1] << 16) + (startAdd[2] << 8) + startAdd[3];
             if (mainForm.PID == "0413")
             {
                 endPage = 0;
@@ -1276,17 +1262,17 @@ namespace ISP
             flash_pageCap = new string[12] { "16", "16", "16", "16", "64", "128", "128", "128", "128", "128", "128", "128" };
             for (int i = 0; i < flash_pageCap.Length; i++)
             {
-                if (flash_pageCap[i].ToString() == "16")
+                if (flash_pageCap[i] == "16")
                 {
                     flash_Address[i] = "080" + value.ToString("X2") + "000";
                     value += 0x04;
                 }
-                else if (flash_pageCap[i].ToString() == "64")
+                else if (flash_pageCap[i] == "64")
                 {
                     flash_Address[i] = "080" + value.ToString("X2") + "000";
                     value += 0x04 * 4;
                 }
-                else if (flash_pageCap[i].ToString() == "128")
+                else if (flash_pageCap[i] == "128")
                 {
                     flash_Address[i] = "080" + value.ToString("X2") + "000";
                     value += 0x04 * 8;

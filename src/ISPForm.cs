@@ -220,11 +220,9 @@ namespace ISP
         private bool GetMcuInfo(out string FWVersion, out string pid, out string[] chips, out int mcuIndex)
         {
             bool result = function.GetMcuInfo(ref firmwareVer, ref PID, ref MCUFlash);
-            string Flash = MCUFlash;
-            int McuIndex = SetChipItem(PID, MCUFlash, out chips);
+            mcuIndex = SetChipItem(PID, MCUFlash, out chips);
             FWVersion = firmwareVer;
             pid = PID;
-            mcuIndex = McuIndex;
             return result;
         }
         /// <summary>
@@ -326,7 +324,6 @@ namespace ISP
             {
                 for (int i = 0; i < chips.Length; i++)
                 {
-                    string item = chips[i].ToString();
                     if (chips[i].Contains("_" + flash + "K"))
                     {
                         McuIndex = i;
@@ -719,9 +716,8 @@ namespace ISP
             // Gives the percentage of counted steps done. With progressBarMax 3, the second step
             // gives (int)(2 / 3.0 * 100) = 66. RunButton_Click only starts a run whose total is
             // nonzero.
-            int progress = 0;
             successNum++;
-            progress = (int)((successNum * 1.0 / progressBarMax) * 100);
+            int progress = (int)((successNum * 1.0 / progressBarMax) * 100);
             MainForm.cfgForm.UpdataProgress(Text, progress);
         }
         public void StopButton_Click(object sender, EventArgs e)
@@ -1239,7 +1235,6 @@ namespace ISP
             byte[] wordInfo = function.r_optionWord;
             if (PID == "0413")
             {
-                panel = W_OptionPanel;
                 // Each label appears twice in this list, so it is written twice and keeps the
                 // later, lower four bytes. label2 ends up with bytes 11..8 and label1 with bytes
                 // 3..0. For example, "5517AAE8" in label1 means byte 0 = E8 (user bits), byte 1 =
@@ -1254,7 +1249,6 @@ namespace ISP
                         dataLabels[i].Text += wordInfo[pos--].ToString("X2");
                     }
                 }
-                panel = R_OptionPanel;
                 operLabels = new Label[] { R_Optionlabel1, R_Optionlabel1, R_Optionlabel2, R_Optionlabel2 };
                 pos = 15;
                 for (int i = operLabels.Length - 1; i >= 0; i--)
@@ -1334,7 +1328,6 @@ namespace ISP
             }
             else
             {
-                panel = W_OptionPanel;
                 textBoxs = new TextBox[] { W_DataText0, W_DataText1, W_WRPText0, W_WRPText1, W_WRPText2, W_WRPText3 };
                 dataLabels = new Label[] { W_Optionlabel1, W_Optionlabel2, W_Optionlabel3, W_Optionlabel4 };
                 pos = 15;
@@ -1346,12 +1339,7 @@ namespace ISP
                         dataLabels[i].Text += wordInfo[pos--].ToString("X2");
                     }
                 }
-                panel = R_OptionPanel;
                 USWBoxs = new TextBox[] { R_DataText0, R_DataText1, R_WRPText0, R_WRPText1, R_WRPText2, R_WRPText3 };
-                if(PID != "0413")
-                {
-                    USWBoxs = new TextBox[] { R_DataText0, R_DataText1, R_WRPText0, R_WRPText1, R_WRPText2, R_WRPText3};
-                }
                 operLabels = new Label[] { R_Optionlabel1, R_Optionlabel2, R_Optionlabel3, R_Optionlabel4 };
                 pos = 15;
                 for (int i = operLabels.Length - 1; i >= 0; i--)
@@ -1557,9 +1545,7 @@ namespace ISP
         }
         private XmlNodeList GetNodeList(XmlNode root, string key)
         {
-            XmlNode node = root.SelectSingleNode(key);
-            XmlNodeList nodeList = node.ChildNodes;
-            return nodeList;
+            return root.SelectSingleNode(key).ChildNodes;
         }
         /// <summary>
         /// 读取配置文件
@@ -1894,8 +1880,7 @@ namespace ISP
         }
         private void ControlOfLeft(TextBox textBox1, TextBox textBox2)
         {
-            int temp = 0;
-            temp = textBox1.Left;
+            int temp = textBox1.Left;
             textBox1.Left = textBox2.Left;
             textBox2.Left = temp;
         }

@@ -219,7 +219,7 @@ namespace ISP
                         {
                             // byteNum is the count minus one, so 0xFF reads 256 bytes. data must
                             // have room for byteNum+1 bytes from offset.
-                            flag = portCom.ReadData(data, offset, byteNum + (byte)1);
+                            flag = portCom.ReadData(data, offset, byteNum + 1);
                         }
                     }
                 }
