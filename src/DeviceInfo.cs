@@ -118,7 +118,7 @@ namespace ISP
                 {
                     ConnectDev(rowIndex, ispForm);
                 }
-                else if ((dgvXDevInfo.Rows[rowIndex].Cells["productSelect"].Value.ToString() == "断开" || dgvXDevInfo.Rows[rowIndex].Cells["productSelect"].Value.ToString() == "Disconnect") && ispForm.disableDisconnectBtn)
+                else if ((dgvXDevInfo.Rows[rowIndex].Cells["productSelect"].Value.ToString() == "断开" || dgvXDevInfo.Rows[rowIndex].Cells["productSelect"].Value.ToString() == "Disconnect") && ispForm.disconnectEnabled)
                 {
                     DisconnectDev(rowIndex, ispForm);
                 }
@@ -135,7 +135,7 @@ namespace ISP
         public void DisconnectDev(int rowIndex, ISPForm ispForm)
         {
             //判断按钮文字
-            if ((dgvXDevInfo.Rows[rowIndex].Cells["productSelect"].Value.ToString() == "断开" || dgvXDevInfo.Rows[rowIndex].Cells["productSelect"].Value.ToString() == "Disconnect") && ispForm.disableDisconnectBtn)
+            if ((dgvXDevInfo.Rows[rowIndex].Cells["productSelect"].Value.ToString() == "断开" || dgvXDevInfo.Rows[rowIndex].Cells["productSelect"].Value.ToString() == "Disconnect") && ispForm.disconnectEnabled)
             {
                 ispForm.portOper.ClosePort();
                 //更改视窗状态

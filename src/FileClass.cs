@@ -16,11 +16,11 @@ namespace ISP
         StreamReader rHexFile = null;
 
         public byte[] fileData = null;
-        private ISPForm mainForm = null;
+        private ISPForm ispForm = null;
 
         public FileClass(ISPForm form)
         {
-            mainForm = form;
+            ispForm = form;
         }
 
         #region 读文件
@@ -43,7 +43,7 @@ namespace ISP
                 if (readStream.Length == 0)
                 {
                     readStream.Close();
-                    mainForm.ShowError("文件为空");
+                    ispForm.ShowError("文件为空");
                     return false;
                 }
 
@@ -174,7 +174,7 @@ namespace ISP
                         readStream.Close();
                     }
                 }
-                mainForm.ShowError(ex.Message);
+                ispForm.ShowError(ex.Message);
                 return false;
             }
         }
@@ -240,7 +240,7 @@ namespace ISP
             {
                 rHexFile.Close();
                 flag = false;
-                mainForm.ShowError(".hex文件中数据格式不正确");
+                ispForm.ShowError(".hex文件中数据格式不正确");
             }
             return flag;
         }
@@ -291,7 +291,7 @@ namespace ISP
             catch (Exception ex)
             {
                 flag = false;
-                mainForm.ShowError(ex.Message);
+                ispForm.ShowError(ex.Message);
             }
             finally
             {
@@ -327,7 +327,7 @@ namespace ISP
             catch (Exception ex)
             {
                 flag = false;
-                mainForm.ShowError(ex.Message);
+                ispForm.ShowError(ex.Message);
             }
             finally
             {

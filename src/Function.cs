@@ -14,9 +14,9 @@ namespace ISP
     {
         #region private variables
         /// <summary>
-        /// 主窗口
+        /// 产品窗口
         /// </summary>
-        private ISPForm mainForm = null;
+        private ISPForm ispForm = null;
         /// <summary>
         /// 支持的命令
         /// </summary>
@@ -84,8 +84,8 @@ namespace ISP
 
         public Function(ISPForm form)
         {
-            mainForm = form;
-            file = new FileClass(mainForm);
+            ispForm = form;
+            file = new FileClass(ispForm);
         }
 
         public bool Execute()
@@ -103,18 +103,18 @@ namespace ISP
         public bool ReadOptionWord()
         {
             bool flag = false;
-            if (mainForm.PID == "0413")
+            if (ispForm.PID == "0413")
             {
                 // Option bytes sit at a different address when PID is "0413". The byte count sent
                 // is one less than the number of bytes wanted, so optByteNum 16 is sent as 15.
                 byte[] flashAdd = new byte[] { 0x1F, 0xFF, 0xC0, 0x00 };
 
-                flag = order.Read(flashAdd, r_optionWord, (byte)(mainForm.optByteNum - 1), 0);
+                flag = order.Read(flashAdd, r_optionWord, (byte)(ispForm.optByteNum - 1), 0);
             }
             else
             {
                 byte[] flashAdd = new byte[] { 0x1F, 0xFF, 0xF8, 0x00 };
-                flag = order.Read(flashAdd, r_optionWord, (byte)(mainForm.optByteNum - 1), 0);
+                flag = order.Read(flashAdd, r_optionWord, (byte)(ispForm.optByteNum - 1), 0);
             }
 
             return flag;
@@ -127,9 +127,9 @@ namespace ISP
         public bool WriteOptionWord()
         {
             bool flag = false;
-            byte[] w_optionWord = new byte[mainForm.optByteNum];
+            byte[] w_optionWord = new byte[ispForm.optByteNum];
             byte[] flashAdd = new byte[] { 0x1F, 0xFF, 0xF8, 0x00 };
-            if (mainForm.PID == "0413")
+            if (ispForm.PID == "0413")
             {
                 flashAdd = new byte[] { 0x1F, 0xFF, 0xC0, 0x00 };
             }
@@ -145,7 +145,7 @@ namespace ISP
                 // Anything other than 0xFF is treated as needing a fresh handshake and a re-read
                 // of the option bytes after the chip settles. When that byte is 0xFF the
                 // protection flag on the form is set instead.
-                if ((w_optionWord[0] != 0xFF && mainForm.PID != "0413") || (w_optionWord[1] != 0xFF && mainForm.PID == "0413"))
+                if ((w_optionWord[0] != 0xFF && ispForm.PID != "0413") || (w_optionWord[1] != 0xFF && ispForm.PID == "0413"))
                 {
                     // Gives the device 50 ms after the option-byte write before the handshake is
                     // sent again.
@@ -157,7 +157,7 @@ namespace ISP
                 }
                 else
                 {
-                    mainForm.readProtectFlag = true;
+                    ispForm.readProtectFlag = true;
                 }
             }
 
@@ -173,8 +173,8 @@ namespace ISP
             // The string from the form is consumed two hex characters at a time. The first pair
             // goes into the last byte of data, so the bytes are filled in reverse order.
             int sub = 0;
-            string setValue = mainForm.Get_W_OptWordStr();
-            if (mainForm.PID == "0413")
+            string setValue = ispForm.Get_W_OptWordStr();
+            if (ispForm.PID == "0413")
             {
                 for (int i = data.Length - 1; i >= 0; i--)
                 {
@@ -212,7 +212,7 @@ namespace ISP
         public bool UpLoadFile()
         {
             bool flag = false;
-            string fileName = mainForm.saveFileName;
+            string fileName = ispForm.saveFileName;
             // The format is chosen from the file name. A .bin or .BIN anywhere in the name means
             // binary; every other name is written as hex.
             if (fileName.Contains(".bin") || fileName.Contains(".BIN"))
@@ -241,7 +241,7 @@ namespace ISP
             // this sector's entry in flash_pageCap.
             for (int i = 0; i < flashPage; i++)
             {
-                if (mainForm.PID == "0413")
+                if (ispForm.PID == "0413")
                 {
                     if (flash_pageCap[i] == "16")
                     {
@@ -261,7 +261,7 @@ namespace ISP
                 int num = pageCap / 256;
                 for (int j = 0; j < num; j++)
                 {
-                    if (!mainForm.stopRun)
+                    if (!ispForm.stopRun)
                     {
                         readData = new byte[256];
                         flag = order.Read(flashAdd, readData, 255, 0);
@@ -272,11 +272,11 @@ namespace ISP
                         dataList.Add(readData);
                         flashAdd = AddressUpdate(flashAdd, 256);
 
-                        mainForm.UpdateProgressBar();
+                        ispForm.UpdateProgressBar();
 
                         // Blocks here while the form holds the pause signal, so a pause stops the
                         // loop between blocks.
-                        mainForm.stopMessage.WaitOne();
+                        ispForm.stopMessage.WaitOne();
                     }
                     else
                     {
@@ -306,7 +306,7 @@ namespace ISP
             List<string> hexList = new List<string>();
             for (int i = 0; i < flashPage; i++)
             {
-                if (mainForm.PID == "0413")
+                if (ispForm.PID == "0413")
                 {
                     if (flash_pageCap[i] == "16")
                     {
@@ -332,7 +332,7 @@ namespace ISP
                 str = file.GetPageHead(baseAdd);
                 for (int j = 0; j < num; j++)
                 {
-                    if (!mainForm.stopRun)
+                    if (!ispForm.stopRun)
                     {
                         start = 0;
                         flag = order.Read(add, data, 255, 0);
@@ -349,9 +349,9 @@ namespace ISP
                             start += 32;
                         }
 
-                        mainForm.UpdateProgressBar();
+                        ispForm.UpdateProgressBar();
 
-                        mainForm.stopMessage.WaitOne();
+                        ispForm.stopMessage.WaitOne();
                     }
                     else
                     {
@@ -391,7 +391,7 @@ namespace ISP
 
             for (int j = 0; j < num; j++)
             {
-                if (!mainForm.stopRun)
+                if (!ispForm.stopRun)
                 {
                     // Only the last block is shortened, and only when length is not a multiple of
                     // 256.
@@ -409,9 +409,9 @@ namespace ISP
 
                     dataAdd = AddressUpdate(dataAdd, finalLen + 1);
 
-                    mainForm.UpdateProgressBar();
+                    ispForm.UpdateProgressBar();
 
-                    mainForm.stopMessage.WaitOne();
+                    ispForm.stopMessage.WaitOne();
                 }
                 else
                 {
@@ -447,7 +447,7 @@ namespace ISP
 
             for (int j = 0; j < num; j++)
             {
-                if (!mainForm.stopRun)
+                if (!ispForm.stopRun)
                 {
                     if (j == num - 1 && tempLen != 0)
                         finalLen = (byte)(tempLen - 1);
@@ -471,9 +471,9 @@ namespace ISP
 
                     readAdd = AddressUpdate(readAdd, finalLen + 1);
 
-                    mainForm.UpdateProgressBar();
+                    ispForm.UpdateProgressBar();
 
-                    mainForm.stopMessage.WaitOne();
+                    ispForm.stopMessage.WaitOne();
                 }
                 else
                 {
@@ -558,7 +558,7 @@ namespace ISP
 
             for (int j = 0; j < codeNum; j++)
             {
-                if (!mainForm.stopRun)
+                if (!ispForm.stopRun)
                 {
                     if (j == codeNum - 1 && extraNum != 0)
                         maxPageCodeNum = extraNum;
@@ -583,9 +583,9 @@ namespace ISP
 
                     start += maxPageCodeNum;
 
-                    mainForm.UpdateProgressBar();
+                    ispForm.UpdateProgressBar();
 
-                    mainForm.stopMessage.WaitOne();
+                    ispForm.stopMessage.WaitOne();
                 }
                 else
                 {
@@ -652,7 +652,7 @@ namespace ISP
             }
             else
             {
-                mainForm.ShowError(mainForm.rm.GetString("GetOrderFail"));
+                ispForm.ShowError(ispForm.rm.GetString("GetOrderFail"));
                 return false;
             }
             #endregion
@@ -666,7 +666,7 @@ namespace ISP
             }
             else
             {
-                mainForm.ShowError(mainForm.rm.GetString("ReadPIDFail"));
+                ispForm.ShowError(ispForm.rm.GetString("ReadPIDFail"));
                 return false;
             }
             #endregion
@@ -675,7 +675,7 @@ namespace ISP
             flashCap = GetFlashInfo(PID);
             if (flashCap == null)
             {
-                mainForm.ShowError(mainForm.rm.GetString("ReadFlashFail"));
+                ispForm.ShowError(ispForm.rm.GetString("ReadFlashFail"));
                 return false;
             }
             else
@@ -707,7 +707,7 @@ namespace ISP
             }
             else
             {
-                mainForm.ShowError(mainForm.rm.GetString("ReadFWFail"));
+                ispForm.ShowError(ispForm.rm.GetString("ReadFWFail"));
                 return false;
             }
             #endregion
@@ -780,7 +780,7 @@ namespace ISP
             }
             else
             {
-                mainForm.ShowError(mainForm.rm.GetString("NotSupportMCU"));
+                ispForm.ShowError(ispForm.rm.GetString("NotSupportMCU"));
                 flag = false;
             }
             return flag;
@@ -820,7 +820,7 @@ namespace ISP
             int StartAdd = 0x08000000;
             int EndAdd;
 
-            if (mainForm.PID == "0413")
+            if (ispForm.PID == "0413")
             {
                 EndAdd = 0x08100000;
             }
@@ -836,7 +836,7 @@ namespace ISP
                 // "8001000" becomes 0x08001000.
                 if (addStr.Length != 7)
                 {
-                    mainForm.ShowError(mainForm.rm.GetString("AddrLengthNotEnough"));
+                    ispForm.ShowError(ispForm.rm.GetString("AddrLengthNotEnough"));
                     return false;
                 }
                 if (!GetByteAddress(addStr))
@@ -849,12 +849,12 @@ namespace ISP
                 startAdd[3]);
             if (add < StartAdd)
             {
-                mainForm.ShowError(mainForm.rm.GetString("StartAddrIncorrect"));
+                ispForm.ShowError(ispForm.rm.GetString("StartAddrIncorrect"));
                 return false;
             }
             else if (add > EndAdd - 1)
             {
-                mainForm.ShowError(mainForm.rm.GetString("StartAddrToolarge") + string.Format("{0:X}", EndAdd - 1));
+                ispForm.ShowError(ispForm.rm.GetString("StartAddrToolarge") + string.Format("{0:X}", EndAdd - 1));
                 return false;
             }
 
@@ -862,7 +862,7 @@ namespace ISP
             // rounded down to a multiple of 4. The image keeps its full size; only length shrinks.
             if (length + add > EndAdd)
             {
-                if (DialogResult.Yes == MessageBox.Show(mainForm.rm.GetString("DataTooLong"), mainForm.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
+                if (DialogResult.Yes == MessageBox.Show(ispForm.rm.GetString("DataTooLong"), ispForm.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                 {
                     length = EndAdd - add;
                     length -= length % 4;              //must be an integer multiple of 4
@@ -920,7 +920,7 @@ namespace ISP
             catch (Exception)
             {
                 flag = false;
-                mainForm.ShowError(mainForm.rm.GetString("InputIllegal"));
+                ispForm.ShowError(ispForm.rm.GetString("InputIllegal"));
             }
             return flag;
         }
@@ -932,7 +932,7 @@ namespace ISP
             bool flag = false;
             // Compares against the localized label of the erase-all button, so this check changes
             // with the UI language.
-            if (eraseMode == mainForm.rm.GetString("EraseAllButton"))
+            if (eraseMode == ispForm.rm.GetString("EraseAllButton"))
             {
                 flag = IsWriteProtect();
             }
@@ -943,7 +943,7 @@ namespace ISP
 
             if (flag)
             {
-                mainForm.ShowError(mainForm.rm.GetString("SectorCannotEraser"));
+                ispForm.ShowError(ispForm.rm.GetString("SectorCannotEraser"));
                 return false;
             }
 
@@ -958,7 +958,7 @@ namespace ISP
         {
             bool flag = false;
             byte[] protectWord = GetWRPValue();
-            if (mainForm.PID == "0413")
+            if (ispForm.PID == "0413")
             {
                 for (int i = 0; i < 2; i++)
                 {
@@ -1023,7 +1023,7 @@ namespace ISP
             int factor = 4;
             byte end = endPage;
             byte[] protectWord = GetWRPValue();
-            if (mainForm.PID == "0413")
+            if (ispForm.PID == "0413")
             {
                 // Either byte marks the sectors protected, as in IsWriteProtect.
                 for (int j = 0; j < 2; j++)
@@ -1071,7 +1071,7 @@ namespace ISP
         {
             int k = 8;
             byte[] protectWord = new byte[4];
-            if (mainForm.PID == "0413")
+            if (ispForm.PID == "0413")
             {
                 protectWord = new byte[2];
                 for (int j = 0; j < protectWord.Length; j++)
@@ -1137,7 +1137,7 @@ namespace ISP
         {
             int flashStartAdd = 0x8000000;
             int tempAddressValue = (startAdd[0] << 24) + (startAdd[1] << 16) + (startAdd[2] << 8) + startAdd[3];
-            if (mainForm.PID == "0413")
+            if (ispForm.PID == "0413")
             {
                 endPage = 0;
                 for (int j = 0; j < 12; j++)
@@ -1219,14 +1219,14 @@ namespace ISP
         public int GetProgressNum(string type)
         {
             int num = 0;
-            if (mainForm.PID == "0413")
+            if (ispForm.PID == "0413")
             {
                 pageCap = Convert.ToInt32(flash_pageCap[sectorIndex]);
             }
             if (type == "Read") //上载
             {
                 num = flashPage * (pageCap / 256);
-                if (mainForm.PID == "0413")
+                if (ispForm.PID == "0413")
                 {
                     // For PID "0413", the read progress total is fixed at 4096 steps.
                     num = 16 * 1024 / 4;

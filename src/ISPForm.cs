@@ -49,7 +49,7 @@ namespace ISP
         /// <summary>
         /// 在支持多代理且开启写保护情况下将导致脱机
         /// </summary>
-        public bool disableDisconnectBtn = true;
+        public bool disconnectEnabled = true;
         /// <summary>
         /// 12 or 16. PID_TextBox_TextChanged sets it and compares against it to decide whether the
         /// layout changes.
@@ -452,7 +452,7 @@ namespace ISP
                     {
                         funThread = new Thread(new ParameterizedThreadStart(StartRun));
                         funThread.IsBackground = true;
-                        Interlocked.Increment(ref MainForm.stopWindowsNum);
+                        Interlocked.Increment(ref MainForm.runningProductNum);
                         funThread.Start(nodeList);
 
                         // Disables Run and enables Stop until the finally block in StartRun
@@ -694,7 +694,7 @@ namespace ISP
             {
                 try
                 {
-                    Interlocked.Decrement(ref MainForm.stopWindowsNum);
+                    Interlocked.Decrement(ref MainForm.runningProductNum);
                     Invoke(new Action(() =>
                     {
                         // Restores the idle state on the UI thread, even after an exception. A
@@ -786,11 +786,11 @@ namespace ISP
         /// <param name="commLoss"></param>
         private void ModifyFormSetting(bool status, bool commLoss)
         {
-            // disableDisconnectBtn mirrors status, so it is false while a run is active.
+            // disconnectEnabled mirrors status, so it is false while a run is active.
             RunButton.Enabled = status;
             StopButton.Enabled = !status;
             ControlEnable.SetControlEnabled(FunControl, status);
-            disableDisconnectBtn = status;
+            disconnectEnabled = status;
             // Closing the connection also returns the tab to the write page and disables it.
             if (commLoss)
             {

@@ -30,7 +30,7 @@ namespace ISP
         /// <summary>
         /// 正在执行的产品数
         /// </summary>
-        public static int stopWindowsNum = 0;
+        public static int runningProductNum = 0;
 
         private Panel devicePanel = new Panel();
         private Panel resultPanel = new Panel();
@@ -80,7 +80,7 @@ namespace ISP
         private void MainForm_Load(object sender, EventArgs e)
         {
             iSPForms.Clear();
-            stopWindowsNum = 0;
+            runningProductNum = 0;
             cfgForm = new DeviceInfo(this);
             ShowIn(cfgForm, devicePanel);
             resultForm = new ResultForm(rmLanguage);
@@ -175,7 +175,7 @@ namespace ISP
         /// </summary>
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (stopWindowsNum > 0)
+            if (runningProductNum > 0)
             {
                 MessageBox.Show(rmLanguage.GetString("FormClosingTip"), Text, MessageBoxButtons.OK);
                 e.Cancel = true;

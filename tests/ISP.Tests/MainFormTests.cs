@@ -53,11 +53,11 @@ namespace ISP.Tests
         public void ClosingIsRefusedDuringRunAndElseSavesLanguage()
         {
             MainForm main = Ui.Start();
-            MainForm.stopWindowsNum = 1;
+            MainForm.runningProductNum = 1;
             main.Close();
             Assert.False(main.IsDisposed);
             Ui.WaitFor(() => Boxes.Shown("正在执行操作，请结束后再关闭"));
-            MainForm.stopWindowsNum = 0;
+            MainForm.runningProductNum = 0;
             main.ChangeLanguage(0);
             main.Close();
             Assert.True(main.IsDisposed);

@@ -301,7 +301,7 @@ namespace ISP.Tests
                 Button run1 = Ui.Find<Button>(product1, "RunButton"), run2 = Ui.Find<Button>(product2, "RunButton");
                 product1.RunButton_Click(run1, EventArgs.Empty);
                 product2.RunButton_Click(run2, EventArgs.Empty);
-                Assert.Equal(2, MainForm.stopWindowsNum);
+                Assert.Equal(2, MainForm.runningProductNum);
                 Ui.WaitFor(() => run1.Enabled && run2.Enabled);
                 Assert.Equal(4, Ui.Log().Count(line => line.EndsWith("成功")));
                 Assert.Equal(one, Range(first.Memory(), 0, 8192));
