@@ -267,17 +267,17 @@ namespace ISP
         {
             if (dgvXDevInfo.Columns["productSelect"] is DataGridViewButtonXColumn productSelect)
             {
-                productSelect.BeforeCellPaint += X1Select_BeforeCellPaint;
+                productSelect.BeforeCellPaint += ProductSelect_BeforeCellPaint;
             }
         }
 
-        private void X1Select_BeforeCellPaint(object sender, BeforeCellPaintEventArgs e)
+        private void ProductSelect_BeforeCellPaint(object sender, BeforeCellPaintEventArgs e)
         {
-            if (sender is DataGridViewButtonXColumn x1Select)
+            if (sender is DataGridViewButtonXColumn productSelect)
             {
                 // Office2007 style marks a row still showing the connect text and VS2005 any other
                 // text, so the two states look different.
-                x1Select.Style = x1Select.Text == mainForm.rmLanguage.GetString("ConnectButton") ? DevComponents.DotNetBar.eDotNetBarStyle.Office2007 : DevComponents.DotNetBar.eDotNetBarStyle.VS2005;
+                productSelect.Style = productSelect.Text == mainForm.rmLanguage.GetString("ConnectButton") ? DevComponents.DotNetBar.eDotNetBarStyle.Office2007 : DevComponents.DotNetBar.eDotNetBarStyle.VS2005;
             }
         }
 
@@ -286,17 +286,16 @@ namespace ISP
             if (dgvXDevInfo.Columns["Progress"] is DataGridViewProgressBarXColumn progressBar)
             {
                 progressBar.UseColumnTextForButtonValue = false;
-                progressBar.BeforeCellPaint += X1ProgressBar_BeforeCellPaint;
+                progressBar.BeforeCellPaint += Progress_BeforeCellPaint;
             }
         }
 
-        private void X1ProgressBar_BeforeCellPaint(object sender, BeforeCellPaintEventArgs e)
+        private void Progress_BeforeCellPaint(object sender, BeforeCellPaintEventArgs e)
         {
-            if (sender is DataGridViewProgressBarXColumn)
+            if (sender is DataGridViewProgressBarXColumn progressBar)
             {
-                DataGridViewProgressBarXColumn x1ProgressBar = sender as DataGridViewProgressBarXColumn;
                 // Shows the numeric progress value with a percent sign, e.g. 45 becomes "45%".
-                x1ProgressBar.Text = x1ProgressBar.Value.ToString() + "%";
+                progressBar.Text = progressBar.Value.ToString() + "%";
             }
         }
 

@@ -348,12 +348,12 @@ namespace ISP
         {
             foreach (Control control in optionPanel.Controls)
             {
-                string con = control.GetType().Name;
-                if (con.Contains("TextBox"))
+                string typeName = control.GetType().Name;
+                if (typeName.Contains("TextBox"))
                 {
                     control.Text = "FF";
                 }
-                else if (con.Contains("CheckBox"))
+                else if (typeName.Contains("CheckBox"))
                 {
                     CheckBox checkBox = (CheckBox)control;
                     checkBox.Checked = false;
@@ -643,7 +643,7 @@ namespace ISP
             try
             {
                 MethodInfo methodInfo = null;
-                Type _t = function.GetType();
+                Type functionType = function.GetType();
                 XmlNodeList list = (XmlNodeList)nodeList;
                 foreach (XmlNode node in list)
                 {//一次执行列表中的操作
@@ -659,7 +659,7 @@ namespace ISP
                         if (IsChecked(controls[0]))
                         {
                             result = false;
-                            methodInfo = _t.GetMethod(node.Name);
+                            methodInfo = functionType.GetMethod(node.Name);
                             result = (bool)methodInfo.Invoke(function, null);
                             if (result)
                             {
@@ -817,25 +817,25 @@ namespace ISP
                 if (box.Name == "W_NWPROT" && PID != "0413") return;
                 if (box.Name == "W_RDPCheckBox")
                 {
-                    byte onlyCode = 0;
+                    byte code = 0;
                     if (W_RDPCheckBox.Checked)
                     {
                         // A checked box stores FF, which no longer equals the unprotected code
                         // held in the tag. AnalysisOptionWord shows any value other than the tag
                         // as protected.
-                        onlyCode = 255;
+                        code = 255;
                     }
                     else
                     {
-                        onlyCode = Convert.ToByte(W_RDPCheckBox.Tag.ToString(), 16);
+                        code = Convert.ToByte(W_RDPCheckBox.Tag.ToString(), 16);
                     }
-                    byte OnlyCode = (byte)~onlyCode;
+                    byte nCode = (byte)~code;
                     // On 0413 read protection lives at label1 characters 0-1 and 4-5. On other
                     // parts it fills characters 4-7, so an unchecked box with tag A5 gives "5AA5".
                     if (PID == "0413")
-                        GenOptionLabel(onlyCode, OnlyCode, W_Optionlabel1, 0);
+                        GenOptionLabel(code, nCode, W_Optionlabel1, 0);
                     else
-                        GenOptionLabel(onlyCode, OnlyCode, W_Optionlabel1, 4);
+                        GenOptionLabel(code, nCode, W_Optionlabel1, 4);
                 }
                 else if(box.Name == "W_NWPROT")
                 {
@@ -843,22 +843,22 @@ namespace ISP
                     // (no write protection) is FF and FF, unchecked is 00 and F0, the values that
                     // IsWriteProtect reads as protected.
                     string strcode = "";
-                    byte onlyCode = 0, OnlyCode;
+                    byte code = 0, nCode;
                     for(int i = 0;i < 2;i++)
                     {
                         if(i == 0)
                         {
                             strcode = W_NWPROT.Checked ? "FF" : "00";
-                            onlyCode = Convert.ToByte(strcode, 16);
-                            OnlyCode = (byte)~onlyCode;
-                            GenOptionLabel(onlyCode, OnlyCode, W_Optionlabel2, 2);
+                            code = Convert.ToByte(strcode, 16);
+                            nCode = (byte)~code;
+                            GenOptionLabel(code, nCode, W_Optionlabel2, 2);
                         }
                         else if(i == 1)
                         {
                             strcode = W_NWPROT.Checked ? "FF" : "F0";
-                            onlyCode = Convert.ToByte(strcode, 16);
-                            OnlyCode = (byte)~onlyCode;
-                            GenOptionLabel(onlyCode, OnlyCode, W_Optionlabel2, 0);
+                            code = Convert.ToByte(strcode, 16);
+                            nCode = (byte)~code;
+                            GenOptionLabel(code, nCode, W_Optionlabel2, 0);
                         }
                     }
                 }
@@ -866,14 +866,14 @@ namespace ISP
                 {
                     // Rebuilds the whole user byte from every visible box instead of toggling only
                     // the box that changed, so the order of clicks does not matter.
-                    byte onlyCode = GetUserCongig();
-                    byte OnlyCode = (byte)~onlyCode;
+                    byte code = GetUserCongig();
+                    byte nCode = (byte)~code;
                     // On 0413 the user byte goes to label1 characters 2-3 (complement) and 6-7
                     // (value). On other parts it goes to characters 0-3, so base F8 gives "07F8".
                     if (PID == "0413")
-                        GenOptionLabel(onlyCode, OnlyCode, W_Optionlabel1, 2);
+                        GenOptionLabel(code, nCode, W_Optionlabel1, 2);
                     else
-                        GenOptionLabel(onlyCode, OnlyCode, W_Optionlabel1, 0);
+                        GenOptionLabel(code, nCode, W_Optionlabel1, 0);
                 }
             }
             catch (Exception error)
@@ -999,23 +999,23 @@ namespace ISP
         {
             // Empty or non-hex input is replaced by the value already in the label at pos. That
             // fires TextChanged again, this time with a valid value.
-            byte onlyCode = 0;
-            byte OnlyCode;
+            byte code = 0;
+            byte nCode;
             string str = textBox.Text.Trim();
             if (str == "")
             {
                 textBox.Text = OptLabel.Text.Substring(pos, 2);
                 ShowError(mainForm.rmLanguage.GetString("InputNotNull"));
             }
-            else if (!StrIsSatisfy(str, ref onlyCode))
+            else if (!StrIsSatisfy(str, ref code))
             {
                 textBox.Text = OptLabel.Text.Substring(pos, 2);
                 ShowError(mainForm.rmLanguage.GetString("InputIllegal"));
             }
             else
             {
-                OnlyCode = (byte)~onlyCode;
-                GenOptionLabel(onlyCode, OnlyCode, OptLabel, pos - 2);
+                nCode = (byte)~code;
+                GenOptionLabel(code, nCode, OptLabel, pos - 2);
             }
         }
         /// <summary>
@@ -1229,8 +1229,8 @@ namespace ISP
             // (read protection), byte 1 = 5A, byte 2 = F8 (user bits) and byte 3 = 07, so each
             // value byte sits just below its complement.
             Panel panel;
-            Label[] dataLabels, operLabels;
-            TextBox[] textBoxs, USWBoxs;
+            Label[] writeLabels, readLabels;
+            TextBox[] writeBoxes, readBoxes;
             int pos;
             byte[] wordInfo = function.r_optionWord;
             if (PID == "0413")
@@ -1239,24 +1239,24 @@ namespace ISP
                 // later, lower four bytes. label2 ends up with bytes 11..8 and label1 with bytes
                 // 3..0. For example, "5517AAE8" in label1 means byte 0 = E8 (user bits), byte 1 =
                 // AA (read protection), byte 2 = 17 and byte 3 = 55.
-                dataLabels = new Label[] { W_Optionlabel1, W_Optionlabel1, W_Optionlabel2, W_Optionlabel2 };
+                writeLabels = new Label[] { W_Optionlabel1, W_Optionlabel1, W_Optionlabel2, W_Optionlabel2 };
                 pos = 15;
-                for (int i = dataLabels.Length - 1; i >= 0; i--)
+                for (int i = writeLabels.Length - 1; i >= 0; i--)
                 {
-                    dataLabels[i].Text = "";
+                    writeLabels[i].Text = "";
                     for (int j = 0; j < 4; j++)
                     {
-                        dataLabels[i].Text += wordInfo[pos--].ToString("X2");
+                        writeLabels[i].Text += wordInfo[pos--].ToString("X2");
                     }
                 }
-                operLabels = new Label[] { R_Optionlabel1, R_Optionlabel1, R_Optionlabel2, R_Optionlabel2 };
+                readLabels = new Label[] { R_Optionlabel1, R_Optionlabel1, R_Optionlabel2, R_Optionlabel2 };
                 pos = 15;
-                for (int i = operLabels.Length - 1; i >= 0; i--)
+                for (int i = readLabels.Length - 1; i >= 0; i--)
                 {
-                    operLabels[i].Text = "";
+                    readLabels[i].Text = "";
                     for (int j = 0; j < 4; j++)
                     {
-                        operLabels[i].Text += wordInfo[pos--].ToString("X2");
+                        readLabels[i].Text += wordInfo[pos--].ToString("X2");
                     }
                 }
                 panel = R_OptionPanel;
@@ -1328,38 +1328,38 @@ namespace ISP
             }
             else
             {
-                textBoxs = new TextBox[] { W_DataText0, W_DataText1, W_WRPText0, W_WRPText1, W_WRPText2, W_WRPText3 };
-                dataLabels = new Label[] { W_Optionlabel1, W_Optionlabel2, W_Optionlabel3, W_Optionlabel4 };
+                writeBoxes = new TextBox[] { W_DataText0, W_DataText1, W_WRPText0, W_WRPText1, W_WRPText2, W_WRPText3 };
+                writeLabels = new Label[] { W_Optionlabel1, W_Optionlabel2, W_Optionlabel3, W_Optionlabel4 };
                 pos = 15;
-                for (int i = dataLabels.Length - 1; i >= 0; i--)
+                for (int i = writeLabels.Length - 1; i >= 0; i--)
                 {
-                    dataLabels[i].Text = "";
+                    writeLabels[i].Text = "";
                     for (int j = 0; j < 4; j++)
                     {
-                        dataLabels[i].Text += wordInfo[pos--].ToString("X2");
+                        writeLabels[i].Text += wordInfo[pos--].ToString("X2");
                     }
                 }
-                USWBoxs = new TextBox[] { R_DataText0, R_DataText1, R_WRPText0, R_WRPText1, R_WRPText2, R_WRPText3 };
-                operLabels = new Label[] { R_Optionlabel1, R_Optionlabel2, R_Optionlabel3, R_Optionlabel4 };
+                readBoxes = new TextBox[] { R_DataText0, R_DataText1, R_WRPText0, R_WRPText1, R_WRPText2, R_WRPText3 };
+                readLabels = new Label[] { R_Optionlabel1, R_Optionlabel2, R_Optionlabel3, R_Optionlabel4 };
                 pos = 15;
-                for (int i = operLabels.Length - 1; i >= 0; i--)
+                for (int i = readLabels.Length - 1; i >= 0; i--)
                 {
-                    operLabels[i].Text = "";
+                    readLabels[i].Text = "";
                     for (int j = 0; j < 4; j++)
                     {
-                        operLabels[i].Text += wordInfo[pos--].ToString("X2");
+                        readLabels[i].Text += wordInfo[pos--].ToString("X2");
                     }
                 }
                 // Value bytes sit at even indices, one per text box in order: DataText0 = byte 4,
                 // DataText1 = byte 6, WRPText0 = byte 8, up to WRPText3 = byte 14. The odd bytes
                 // between them are their complements.
                 pos = 4;
-                for (int i = 0; i < textBoxs.Length; i++)
+                for (int i = 0; i < writeBoxes.Length; i++)
                 {
                     // Setting the W_ boxes fires their TextChanged handlers, which rebuild the
                     // write-side labels from these values.
-                    textBoxs[i].Text = wordInfo[pos].ToString("X2");
-                    USWBoxs[i].Text = wordInfo[pos].ToString("X2");
+                    writeBoxes[i].Text = wordInfo[pos].ToString("X2");
+                    readBoxes[i].Text = wordInfo[pos].ToString("X2");
                     pos += 2;
                 }
                 panel = R_OptionPanel;
@@ -1602,10 +1602,10 @@ namespace ISP
                     }
                 }
             }
-            XmlNode node1 = node.ChildNodes[4];
-            if(node1 != null)
+            XmlNode languageNode = node.ChildNodes[4];
+            if(languageNode != null)
             {
-                XmlAttribute att = node1.Attributes[0];
+                XmlAttribute att = languageNode.Attributes[0];
                 mainForm.languageSelect = int.Parse(att.Value);
             }
         }
@@ -1645,42 +1645,42 @@ namespace ISP
             // between sessions.
             string typeName;
             string attributeValue = "";
-            foreach (Control control1 in control.Controls)
+            foreach (Control child in control.Controls)
             {
-                typeName = control1.GetType().Name;
+                typeName = child.GetType().Name;
                 switch (typeName)
                 {
                     case "Button":
                     case "Label": continue;
                     case "Panel":
-                        if (control1.Controls.Count != 0 && control1.Name != "W_OptionPanel")
-                            SetNodeAttribute(ref node, control1);
+                        if (child.Controls.Count != 0 && child.Name != "W_OptionPanel")
+                            SetNodeAttribute(ref node, child);
                         break;
                     default:
                         if (typeName == "NumericUpDown")
                         {
-                            NumericUpDown numeric = (NumericUpDown)control1;
+                            NumericUpDown numeric = (NumericUpDown)child;
                             attributeValue = numeric.Value.ToString();
                         }
                         else if (typeName == "CheckBox")
                         {
-                            if (control1.Name == "EraseCheckBox")
+                            if (child.Name == "EraseCheckBox")
                             {//此项选中与否经AutoCheck控制，不需要预处理
                                 continue;
                             }
-                            CheckBox box = (CheckBox)control1;
+                            CheckBox box = (CheckBox)child;
                             attributeValue = box.Checked.ToString();
                         }
                         else if (typeName == "RadioButton")
                         {
-                            RadioButton Btn = (RadioButton)control1;
+                            RadioButton Btn = (RadioButton)child;
                             attributeValue = Btn.Checked.ToString();
                         }
                         else if (typeName == "ComboBox" || typeName == "TextBox")
                         {
-                            attributeValue = control1.Text;
+                            attributeValue = child.Text;
                         }
-                        node.SetAttribute(control1.Name, attributeValue);
+                        node.SetAttribute(child.Name, attributeValue);
                         break;
                 }
             }
