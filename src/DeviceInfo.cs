@@ -201,7 +201,7 @@ namespace ISP
         /// <summary>
         /// 外界调用，改变DataGridView的状态
         /// </summary>
-        public void UpdataProgress(string formName, int value)
+        public void UpdateProgress(string formName, int value)
         {
             // A product's worker thread calls this, so the cell is set on the grid's UI thread.
             dgvXDevInfo.Invoke(new Action(() =>

@@ -134,7 +134,7 @@ namespace ISP
                 flashAdd = new byte[] { 0x1F, 0xFF, 0xC0, 0x00 };
             }
 
-            GetWrtiteOptWord(w_optionWord);
+            GetWriteOptWord(w_optionWord);
 
             // Sends the count as length minus one, the same rule Read uses.
             flag = order.Write(flashAdd, w_optionWord, (byte)(w_optionWord.Length - 1), 0);
@@ -168,7 +168,7 @@ namespace ISP
         /// 获取OptionWord
         /// </summary>
         /// <param name="data"></param>
-        private void GetWrtiteOptWord(byte[] data)
+        private void GetWriteOptWord(byte[] data)
         {
             // The string from the form is consumed two hex characters at a time. The first pair
             // goes into the last byte of data, so the bytes are filled in reverse order.

@@ -718,7 +718,7 @@ namespace ISP
             // nonzero.
             successNum++;
             int progress = (int)((successNum * 1.0 / progressBarMax) * 100);
-            MainForm.cfgForm.UpdataProgress(Text, progress);
+            MainForm.cfgForm.UpdateProgress(Text, progress);
         }
         public void StopButton_Click(object sender, EventArgs e)
         {
@@ -866,7 +866,7 @@ namespace ISP
                 {
                     // Rebuilds the whole user byte from every visible box instead of toggling only
                     // the box that changed, so the order of clicks does not matter.
-                    byte code = GetUserCongig();
+                    byte code = GetUserConfig();
                     byte nCode = (byte)~code;
                     // On 0413 the user byte goes to label1 characters 2-3 (complement) and 6-7
                     // (value). On other parts it goes to characters 0-3, so base F8 gives "07F8".
@@ -888,7 +888,7 @@ namespace ISP
         /// "04FB". Read protection is excluded here; its own branch in Config_CheckedChanged sets
         /// it.
         /// </summary>
-        private byte GetUserCongig()
+        private byte GetUserConfig()
         {
             byte userDat = 0xF8;
             if (PID.Contains("0444") || PID.Contains("0440") || PID.Contains("0448") || PID.Contains("0442"))

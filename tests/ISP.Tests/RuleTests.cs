@@ -300,7 +300,7 @@ namespace ISP.Tests
                 MainForm.cfgForm.DGVAddRows(10);
                 MainForm.cfgForm.DGVAddRows(11);
                 Assert.Equal(first + 1, MainForm.cfgForm.GetRowIndex("产品:11"));
-                MainForm.cfgForm.UpdataProgress("产品:11", 50);
+                MainForm.cfgForm.UpdateProgress("产品:11", 50);
                 Assert.Equal(0, Ui.Grid().Rows[0].Cells["Progress"].Value);
                 MainForm.cfgForm.SetConnectbtnText("产品:10", "断开");
                 Assert.Equal("断开", Ui.Grid().Rows[first].Cells["productSelect"].Value);
