@@ -57,13 +57,13 @@ namespace ISP
             dgvXDevInfo.Invoke(new Action(() =>
             {
                 int index = dgvXDevInfo.Rows.Add();
-                dgvXDevInfo.Rows[index].Cells[0].Value = ProductIndex;
-                dgvXDevInfo.Rows[index].Cells[1].Value = mainForm.rmLanguage.GetString("ConnectButton");
+                dgvXDevInfo.Rows[index].Cells["index"].Value = ProductIndex;
+                dgvXDevInfo.Rows[index].Cells["productSelect"].Value = mainForm.rmLanguage.GetString("ConnectButton");
 
                 // Defaults: 115200 is the first baud item in the designer list, and 2 is the
                 // timeout in seconds as the column header states.
-                dgvXDevInfo.Rows[index].Cells[3].Value = "115200";
-                dgvXDevInfo.Rows[index].Cells[4].Value = 2;
+                dgvXDevInfo.Rows[index].Cells["baudrate"].Value = "115200";
+                dgvXDevInfo.Rows[index].Cells["timeout"].Value = 2;
 
                 (this.dgvXDevInfo.Columns["comIndex"] as DataGridViewComboBoxColumn).Items.Clear();
                 (this.dgvXDevInfo.Columns["comIndex"] as DataGridViewComboBoxColumn).Items.AddRange(comPortIndex.ToArray());
@@ -96,8 +96,7 @@ namespace ISP
 
         private void dgvXDevInfo_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            // Column 1 is productSelect in the designer's column order.
-            if (e.ColumnIndex == 1)
+            if (e.ColumnIndex == productSelect.Index)
             {
                 ConnectProduct(e.RowIndex);
             }
