@@ -90,7 +90,7 @@ namespace ISP
                         GetHexFileStartAdd(tempStr, "baseAdd", startAdd);
                         // Takes the four hex digits just before the two-digit checksum as the
                         // upper 16 address bits.
-                        baseAddValue = (Convert.ToInt32(tempStr.Substring(tempStr.Length - 6, 4), 16)) << 16;
+                        baseAddValue = Convert.ToInt32(tempStr.Substring(tempStr.Length - 6, 4), 16) << 16;
                     }
                     int j = 0;
                     byte dataLen = 0;
@@ -140,7 +140,7 @@ namespace ISP
                         }
                         else if (tempStr.Substring(7, 2) == "04")
                         {
-                            baseAddValue = (Convert.ToInt32(tempStr.Substring(tempStr.Length - 6, 4), 16)) << 16;
+                            baseAddValue = Convert.ToInt32(tempStr.Substring(tempStr.Length - 6, 4), 16) << 16;
                             flag = true;
                         }
                     }
@@ -149,7 +149,7 @@ namespace ISP
                     if (tempList.Count % 4 != 0)
                     {
                         j = tempList.Count;
-                        for (int i = 0; i < 4 - (j) % 4; i++)
+                        for (int i = 0; i < 4 - j % 4; i++)
                         {
                             tempList.Add(0xff);
                         }
@@ -189,7 +189,7 @@ namespace ISP
             {
                 string readDataStr = ConvertByteToString(readData);
                 // Puts 32 hex characters, or 16 bytes, on each line.
-                string s = Regex.Replace(readDataStr, "(.{" + 32 + "})", "$1" + Environment.NewLine);
+                string s = Regex.Replace(readDataStr, "(.{32})", "$1" + Environment.NewLine);
 
                 string filename = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "日志", "hex解析" + DateTime.Now.ToString("yyyy-MM-dd") + ".txt");
 
@@ -200,7 +200,7 @@ namespace ISP
 
                 using (FileStream fs = new FileStream(filename, FileMode.Create, FileAccess.Write))
                 {
-                    Byte[] buffer = System.Text.Encoding.Default.GetBytes(s);
+                    Byte[] buffer = Encoding.Default.GetBytes(s);
                     fs.Write(buffer, 0, buffer.Length);
                 }
             }

@@ -100,7 +100,7 @@ namespace ISP
         /// <summary>
         /// 暂停线程
         /// </summary>
-        public ManualResetEvent stopMessage = new System.Threading.ManualResetEvent(true);
+        public ManualResetEvent stopMessage = new ManualResetEvent(true);
         #endregion
 
         #region 构造函数和基础消息显示

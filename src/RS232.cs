@@ -101,7 +101,7 @@ namespace ISP
                 // SerialPort.Read may return fewer bytes than asked, so the loop keeps reading
                 // until needCount bytes arrive. A timeout ends it with false, and data may then
                 // hold only part of the bytes.
-                while ((readSum) < needCount)
+                while (readSum < needCount)
                 {
                     readCount = serialPort.Read(data, offset, needAgain);
                     readSum += readCount;
@@ -127,7 +127,7 @@ namespace ISP
             {
                 // ReadByte waits up to ReadTimeout. A timeout or closed port returns false, and
                 // data is left unchanged.
-                data = (byte)(serialPort.ReadByte());
+                data = (byte)serialPort.ReadByte();
             }
             catch
             {
