@@ -842,21 +842,18 @@ namespace ISP
                     // The box state sets both bytes of label2 with their complements: checked
                     // (no write protection) is FF and FF, unchecked is 00 and F0, the values that
                     // IsWriteProtect reads as protected.
-                    string strcode = "";
                     byte code = 0, nCode;
                     for(int i = 0;i < 2;i++)
                     {
                         if(i == 0)
                         {
-                            strcode = W_NWPROT.Checked ? "FF" : "00";
-                            code = Convert.ToByte(strcode, 16);
+                            code = W_NWPROT.Checked ? (byte)0xFF : (byte)0x00;
                             nCode = (byte)~code;
                             GenOptionLabel(code, nCode, W_Optionlabel2, 2);
                         }
                         else if(i == 1)
                         {
-                            strcode = W_NWPROT.Checked ? "FF" : "F0";
-                            code = Convert.ToByte(strcode, 16);
+                            code = W_NWPROT.Checked ? (byte)0xFF : (byte)0xF0;
                             nCode = (byte)~code;
                             GenOptionLabel(code, nCode, W_Optionlabel2, 0);
                         }
